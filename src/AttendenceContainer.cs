@@ -1,0 +1,10 @@
+using UnityEngine;
+using System;
+
+/// <summary>
+/// Has no fields. PlayerClubContainer keeps an instance of it in attendence.
+/// </summary>
+[Serializable]
+public class AttendenceContainer
+{
+}

@@ -1,0 +1,174 @@
+using UnityEngine;
+
+/// <summary>
+/// Replays the recorded timeline: playback time in ms advances by frame delta times speed, and
+/// events fire once their timestamp has passed.
+/// </summary>
+public class GameTimelineMgr : AdvanceNativeManager
+{
+    /// <summary>
+    /// Speed multipliers cycled by SetPlaySpeed; slot 0 is half speed.
+    /// </summary>
+    float[] gameSpd = new float[] { 0.5f, 1, 2, 4 };
+    double currentPlayTime;
+    int currentPlayMinTime;
+
+    int currentFrame;
+    int participantFrame;
+    int eventFrame;
+    public int gameSpdSlot;
+    bool isPause;
+    float frameProductCount;
+
+    public override void Intialization()
+    {
+        // Starts at 1x while gameSpdSlot is 0 (0.5x), so the first SetPlaySpeed call moves to slot
+        // 1 and stays at 1x.
+        frameProductCount = 1;
+        gameSpdSlot = 0;
+        currentPlayTime = 0;
+        participantFrame = 0;
+        eventFrame = 0;
+        currentFrame = 0;
+    }
+
+    public override void Begin()
+    {
+        
+    }
+
+    public override void UpdateMgr()
+    {
+        if (isPause) return;
+        if (currentFrame < GamePlayer.Instance.GameData.timeline.frames.Count)
+        {
+            // Frame delta in seconds times 10000 per unit of speed; at 1x, 0.02 s adds 200 ms of
+            // match time.
+            currentPlayTime += Time.deltaTime * 10000 * frameProductCount;
+            GamePlayer.Instance.SetTimer(currentPlayTime);
+
+            // Participant stats are applied once per timeline frame, on the first update that
+            // reaches it.
+            if (currentFrame == participantFrame)
+            {
+                InitParticipantData();
+                // Starts at 1, so element 0 of participantFrames is never applied.
+                for (int i = 1; i < GamePlayer.Instance.GameData.timeline.frames[currentFrame].participantFrames.Length; i++)
+                {
+                    ParticipantAnalys(GamePlayer.Instance.GameData.timeline.frames[currentFrame].participantFrames[i]);
+                }
+
+                participantFrame += 1;
+            }
+
+            if (GamePlayer.Instance.GameData.timeline.frames[currentFrame].events != null)
+            {
+                // At most one event fires per update, so a dense frame spreads over several
+                // updates; an empty non-null list throws here.
+                if (currentPlayTime > GamePlayer.Instance.GameData.timeline.frames[currentFrame].events[eventFrame].timestamp)
+                {
+                    // Messages and sounds get the minute shown on the timer, not the event
+                    // timestamp.
+                    currentPlayMinTime = (int)GamePlayer.Instance.InGameUIMgr.TimerMgr.minute;
+                    EventTypeAnalys(GamePlayer.Instance.GameData.timeline.frames[currentFrame].events[eventFrame]);
+                    eventFrame += 1;
+                }
+
+                if (GamePlayer.Instance.GameData.timeline.frames[currentFrame].events.Count == eventFrame)
+                {
+                    eventFrame = 0;
+                    currentFrame += 1;
+                }
+            }
+            else
+                currentFrame += 1;
+        }
+        else
+        {
+            GamePlayer.Instance.SetGameState(GameState.Result);
+        }
+    } 
+
+    public void SetPlaySpeed()
+    {
+        // Wraps to 0 after the last entry: 0.5, 1, 2, 4, then 0.5 again.
+        gameSpdSlot ++;
+        if (gameSpdSlot == gameSpd.Length)
+            gameSpdSlot = 0;
+        frameProductCount = gameSpd[gameSpdSlot];
+    }
+
+    public int GetPlaySpeed()
+    {
+        return gameSpdSlot;
+    }
+
+    public void SetPause(bool pause)
+    {
+        isPause = pause;
+    }
+
+    void InitParticipantData()
+    {
+        // Cleared before re-summing so global gold reflects only the newest frame.
+        GamePlayer.Instance.GameDataMgr.MatchData.goldCount[1] = 0;
+        GamePlayer.Instance.GameDataMgr.MatchData.goldCount[0] = 0;
+    }
+
+    void ParticipantAnalys(ParticipantFrameContainer pfc)
+    {
+        GamePlayer.Instance.SetGlobalGold(pfc.participantId, pfc.totalGold);
+        GamePlayer.Instance.SetPlayerStat(pfc.participantId, pfc.minionsKilled + pfc.jungleMinionsKilled, pfc.currentGold, pfc.level);
+
+        GamePlayer.Instance.SimulaterMgr.MovePlayerPin(pfc.participantId, pfc.position);
+    }
+
+    void EventTypeAnalys(EventContainer ec)
+    {
+        switch (ec.eventType)
+        {
+            //KILL HERO
+            case "CHAMPION_KILL":
+                GamePlayer.Instance.SetKill(currentPlayMinTime, ec.position, ec.victimId, ec.killerId, ec.assistingParticipantIds);
+                break;
+
+            //KILL BARON / DRAGON
+            case "ELITE_MONSTER_KILL":
+                EventKillObjAnalys(ec.position, ec.monsterType, ec.killerId);
+                break;
+
+            //DESTROY BUILDS
+            case "BUILDING_KILL":
+                EventDestroyBuildAnalys(ec.position, ec.teamId, ec.laneType, ec.buildingType, ec.towerType, ec.killerId, ec.assistingParticipantIds);
+                break;
+        }
+    }
+
+    void EventKillObjAnalys(PositionContainer pc, string monsterType, int killerId)
+    {
+        switch (monsterType)
+        {
+            case "DRAGON":
+                GamePlayer.Instance.SetKillDragonCount(currentPlayMinTime, pc, killerId);
+               
+                break;
+            case "BARON_NASHOR":
+                GamePlayer.Instance.SetKillBaronCount(currentPlayMinTime, pc, killerId);
+               
+                break;
+        }
+    }
+
+    void EventDestroyBuildAnalys(PositionContainer pc, int teamId, string laneType, string buildType, string towerType, int killerId, int[] assistParticipantIds)
+    {
+        switch (buildType)
+        {
+            case "TOWER_BUILDING":
+                GamePlayer.Instance.SetDestroyTurretCount(currentPlayMinTime, pc, teamId, laneType, towerType, killerId, assistParticipantIds);
+                break;
+            case "INHIBITOR_BUILDING":
+                GamePlayer.Instance.SetDestroyInhibitor(currentPlayMinTime, pc, teamId, laneType, killerId, assistParticipantIds);
+                break;
+        }
+    }
+}

@@ -1,0 +1,43 @@
+using UnityEngine;
+
+public class UITacticStartingPlayerComponent : MonoBehaviour
+{
+    //HP만큼 Fill 조정.
+    public UISprite healthBarSprite;
+
+    public UISprite conditionSprite;
+
+    public UILabel nickLabel;
+
+    public UILabel clubLabel;
+
+    public UILabel valLabel;
+
+    //position Label은 포지션 갯수만큼의 차일드 갯수를 가진다.
+    public UILabel[] posLabels;
+
+    public void SetComponent(int idx)
+    {
+        //체력바 Set----
+        healthBarSprite.fillAmount = Singleton<AppMgr>.Instance.Account.GetPlayerFromStartingSlot(idx).staminaVal* 0.01f;
+        
+       
+        //닉네임, 클럽, val, 포지션
+        nickLabel.text = Singleton<AppMgr>.Instance.Account.CurrentPlayerInStarting(idx).Nickname;
+        clubLabel.text = Singleton<AppMgr>.Instance.Parse.GetClubNameFromidx(Singleton<AppMgr>.Instance.Account.CurrentPlayerInStarting(idx).ClubIdx);
+        valLabel.text = Singleton<AppMgr>.Instance.CardParse.GetPlayerAbilityFromIdx(Singleton<AppMgr>.Instance.Account.GetPlayerFromStartingSlot(idx).idx, Singleton<AppMgr>.Instance.Account.GetPlayerFromStartingSlot(idx).level, Singleton<AppMgr>.Instance.Account.GetPlayerFromStartingSlot(idx).grade).ToString();
+        
+        //플레이어가 가진 포지션은 전부 띄움. -  
+        for (int k = 0; k < posLabels.Length; k++)
+            posLabels[k].gameObject.SetActive(false);
+        
+        int tempRole = Singleton<AppMgr>.Instance.Account.CurrentPlayerInStarting(idx).Role - 1;
+
+        posLabels[tempRole].gameObject.SetActive(true);
+        posLabels[tempRole].text = Singleton<AppMgr>.Instance.Parse.GetRoleNameFromRoleIdx(Singleton<AppMgr>.Instance.Account.CurrentPlayerInStarting(idx).Role, false);
+
+        conditionSprite.spriteName = Singleton<AppMgr>.Instance.Account.GetPlayerFromStartingSlot(idx).conditionVal.ToString();
+        conditionSprite.aspectRatio = 1f;
+    }
+ 
+}
