@@ -121,10 +121,6 @@ public class InhouseCreateUser
 				= new PlayerSeasonDataContainer();
 		}
 		
-		// The new stat entry is added before the rank check, so CurrentLeagueStat must read a
-		// different entry from this new blank one.
-		Singleton<AppMgr>.Instance.Account.CurrentClub().LeagueStat.Add(new LeagueStatContainer());
-		
 		// The key is built from the grade of the league just finished, so rewards and relegation
 		// use the old league's tables.
 		string grade	= "L"+Singleton<AppMgr>.Instance.Account.CurrentClub().curLeague.LeagueGrade.ToString();
@@ -150,6 +146,8 @@ public class InhouseCreateUser
 		{
 			Singleton<AppMgr>.Instance.Account.CurrentClub().curLeague.LeagueGrade --;
 		}
+		// The new season's blank stat entry, added after the finished season's rank is read.
+		Singleton<AppMgr>.Instance.Account.CurrentClub().LeagueStat.Add(new LeagueStatContainer());
 	
 		
 		Singleton<AppMgr>.Instance.Account.CurrentClub().curLeague.LeagueName	= DataMgr.Tables.LanNameData["L"

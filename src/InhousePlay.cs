@@ -12,13 +12,13 @@ public class InhousePlay
 	{
 		int tmpAteamKeyPlayer	= 0;
 		int tmpBteamKeyPlayer	= 0;
-		int canPlayerWinDice = CalculateWinDice (true, Singleton<AppMgr>.Instance.Account.CurrentClub().playerStorage,
-		                                         Singleton<AppMgr>.Instance.Account.TodayMatchClub().playerStorage, 
+		int canPlayerWinDice = CalculateWinDice (true, Singleton<AppMgr>.Instance.Account.TodayMatchClub().playerStorage,
+		                                         Singleton<AppMgr>.Instance.Account.CurrentClub().playerStorage, 
 		                                         ref tmpAteamKeyPlayer,
 		                                         ref tmpBteamKeyPlayer);
 		
-		// The user's club goes in as team B, so team A is the opponent.
-		Singleton<AppMgr>.Instance.RoundMgr.RunRound(0, canPlayerWinDice, tmpAteamKeyPlayer, tmpBteamKeyPlayer);
+		// The user's club goes in as team B, so team A is the opponent; a win shows the user's key player.
+		Singleton<AppMgr>.Instance.RoundMgr.RunRound(0, canPlayerWinDice, tmpBteamKeyPlayer, tmpAteamKeyPlayer);
 
 		//다른 경기는 여기서 계산.
 		for (int i=1; i<Singleton<AppMgr>.Instance.Account.TodayMatchData().Length; i++)

@@ -56,6 +56,7 @@ public class LeagueMgr : AdvanceManager
     //menu0 : league info
     private void OpenLeagueInfo()
     {
+        mPlayerRankPanel.ClosePanel();
         mLeagueInfo.SetComponent();
     }
 

@@ -32,6 +32,7 @@ public class LoginMgr : AdvanceManager
     public override void OpenPanel(bool isOpenAnim)
     {
         mLoginState = LoginState.None;
+        UIManager.Instance.NoticeMgr().OpenPanel(true);
 
         // The tween end points are recaptured on every open, relative to the button's current
         // position.

@@ -41,6 +41,11 @@ public class NoticeMgr : AdvanceManager
         NoteObject.SetActive(true);
         EventObject.SetActive(true);
 
+        // A failed download leaves the loaders showing.
+        UnityPatchSystem notiDownloader = new UnityPatchSystem();
+        notiDownloader.WWWSuccessEvent += NotiDownloaded;
+        StartCoroutine(notiDownloader.DownloadFromWWW(0, NetworkConstant.NotiURL));
+
         if(isOpenAnim)
         {
         }
@@ -56,6 +61,19 @@ public class NoticeMgr : AdvanceManager
         if(isCloseAnim)
         {
         }
+    }
+
+    // Each "key,value" line after the header is one notice field.
+    private void NotiDownloaded(int type, WWW data)
+    {
+        notiAndNoteDic.Clear();
+        string[] lines = data.text.Split(new string[] { "\r", "\n" }, System.StringSplitOptions.RemoveEmptyEntries);
+        for (int k = 1; k < lines.Length; k++)
+        {
+            string[] keyVal = lines[k].Split(new char[] { ',' }, 2);
+            AddToDic(keyVal[0], keyVal[1]);
+        }
+        RenderNotiAndNote();
     }
 
     /// <summary>

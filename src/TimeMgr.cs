@@ -1,6 +1,6 @@
 using UnityEngine;
 using System;
-using DataMgr;
+using static DataMgr;
 
 /// <summary>
 /// Tracks the stamina regeneration deadline and six ad-pack cooldowns as UTC times, mirrored into

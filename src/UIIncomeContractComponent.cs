@@ -14,7 +14,7 @@ public class UIIncomeContractComponent : MonoBehaviour {
 
     public void SetSponserComponent(string title, string txt, int cost, int slot)
     {
-        // The slot is kept so SignContract raises the level at this same index.
+        // The slot is kept so SignContract signs this same sponsor.
         tmpSponserSlot = slot;
 
         ThisPanel.SetActive(true);
@@ -34,7 +34,7 @@ public class UIIncomeContractComponent : MonoBehaviour {
         // Gold must be strictly above the cost; an equal amount shows the alert.
         if (tmpCoinCost < AppMgr.Instance.Account.CurrentClub().Gold)
         {
-            AppMgr.Instance.Account.CurrentClub().sponserLv[tmpSponserSlot]++;
+            Singleton<InhouseServer>.Instance.ContractSponser(tmpSponserSlot);
             ClosePanel();
         }
         else

@@ -312,6 +312,8 @@ public class UIManagePlayerPanel : MonoBehaviour
 		// Gold must strictly exceed the final deposit; an equal amount fails.
 		if(Singleton<AppMgr>.Instance.Account.CurrentClub().Gold > finalDepositVal)
 		{
+			Singleton<AppMgr>.Instance.Account.CurrentClub().Gold -= finalDepositVal;
+			Singleton<AppMgr>.Instance.Account.GetPlayerFromStorage(selectTmpIdx).expireGame = Singleton<AppMgr>.Instance.Account.GetPlayerFromStorage(selectTmpIdx).totalExpireGame;
 			CloseContractPlayer();
 			ViewPlayer(selectTmpIdx.ToString());
 		}

@@ -45,7 +45,7 @@ public class UITodayMatchSideComponent : MonoBehaviour
             {
                 if (Singleton<AppMgr>.Instance.Account.CurrentLeague().RankArray[k] == 0)
                 {
-                    clubRank = (Singleton<AppMgr>.Instance.Account.CurrentLeague().RankArray[k] + 1).ToString();
+                    clubRank = (k + 1).ToString();
                 }
             }
 
@@ -78,7 +78,7 @@ public class UITodayMatchSideComponent : MonoBehaviour
             {
                 if (Singleton<AppMgr>.Instance.Account.CurrentLeague().RankArray[k] == Singleton<AppMgr>.Instance.Account.MatchClubSlotEnemyFromRound(Singleton<AppMgr>.Instance.Account.CurrentRound()))
                 {
-                    clubRank = (Singleton<AppMgr>.Instance.Account.CurrentLeague().RankArray[k] + 1).ToString();
+                    clubRank = (k + 1).ToString();
                 }
             }
 

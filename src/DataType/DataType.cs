@@ -42,4 +42,21 @@ namespace DataType
         public const string DESTROY_TOWER_OUTER = "OUTER_TURRET";
         public const string DESTROY_TOWER_UNDEFINED = "UNDEFINED_TURRET";
     }
+    public enum UIState
+    {
+        Patch = 0,
+        Login = 1,
+        SelectClubData = 2,
+        TutoCardOpen = 3,
+        Main = 4,
+        Home = 5,
+        League = 6,
+        Income = 7,
+        Schedule = 8,
+        Management = 9,
+        Scout = 10,
+        Home_Overview = 11,
+        PlayerRanks = 12,
+        Configure = 13
+    }
 }

@@ -1,0 +1,7 @@
+public enum GameState
+{
+    None,
+    Play,
+    Pause,
+    Result
+}

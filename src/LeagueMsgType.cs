@@ -1,0 +1,4 @@
+public class LeagueMsgType
+{
+    public const int SEASON_START = 3;
+}

@@ -1,0 +1,7 @@
+public enum LoginState
+{
+    None,
+    CreateUser,
+    LoginLocal,
+    CreateLocalUserDone
+}

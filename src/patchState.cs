@@ -1,0 +1,7 @@
+public enum patchState
+{
+    TABLE = 1,
+    LAN = 2,
+    Atlas = 5,
+    PDat = 7
+}
