@@ -51,10 +51,11 @@ public class InhousePlay
 		int tmpBlueAIKeyPlayer	= 0;
 		
 		
-		int canLeagueWinDice = CalculateWinDice (false, Singleton<AppMgr>.Instance.Account.CurrentLeagueEnemyClub(RedAIClubIdx).playerStorage,
-		                                         Singleton<AppMgr>.Instance.Account.CurrentLeagueEnemyClub(BlueAIClubIdx).playerStorage, 
-		                                        ref tmpRedAIKeyPlayer,
-		                                         ref tmpBlueAIKeyPlayer);
+		// The dice is team B's win chance and a true RunRound is a red win, so red goes in as team B.
+		int canLeagueWinDice = CalculateWinDice (false, Singleton<AppMgr>.Instance.Account.CurrentLeagueEnemyClub(BlueAIClubIdx).playerStorage,
+		                                         Singleton<AppMgr>.Instance.Account.CurrentLeagueEnemyClub(RedAIClubIdx).playerStorage, 
+		                                        ref tmpBlueAIKeyPlayer,
+		                                         ref tmpRedAIKeyPlayer);
 		
 		short winIdx = 0, loseIdx = 0;
 		short leagueTypeWin = 0;
