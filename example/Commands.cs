@@ -12,6 +12,8 @@ public static class Commands
 {
     const BindingFlags Members = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly;
 
+    const string Usage = "commands: tap TYPE.METHOD [ARG] | type TYPE.FIELD TEXT | frames N | show [TYPE] | quit";
+
     public static string Run(string line)
     {
         string[] p = line.Trim().Split(new[] { ' ' }, 3, StringSplitOptions.RemoveEmptyEntries);
@@ -21,14 +23,19 @@ public static class Commands
             switch (p[0])
             {
                 case "tap": if (p.Length > 1) return Tap(p[1], p.Length > 2 ? p[2] : null); break;
-                case "type": if (p.Length > 1) return Type(p[1], p.Length > 2 ? p[2] : ""); break;
+                case "type": if (p.Length > 1) return TypeInto(p[1], p.Length > 2 ? p[2] : ""); break;
                 case "frames": if (p.Length == 2) { Host.Frames(int.Parse(p[1])); return ""; } break;
+                case "help": return Usage;
                 case "show": if (p.Length < 3) return Show(p.Length > 1 ? p[1] : null); break;
             }
         }
-        catch (TargetInvocationException e) { return "error: " + e.InnerException; }
+        catch (TargetInvocationException e)
+        {
+            Console.Error.WriteLine(e.InnerException);
+            return "error: " + e.InnerException.GetType().Name + ": " + e.InnerException.Message;
+        }
         catch (Exception e) { return "error: " + e.Message; }
-        return "error: usage: tap TYPE.METHOD [ARG] | type TYPE.FIELD TEXT | frames N | show [TYPE] | quit";
+        return "error: " + Usage;
     }
 
     // Live components in hierarchy order, the active ones first.
@@ -38,7 +45,7 @@ public static class Commands
         return all.Where(b => b.gameObject.activeInHierarchy).Concat(all.Where(b => !b.gameObject.activeInHierarchy)).ToList();
     }
 
-    static bool Is(System.Type t, string name)
+    static bool Is(Type t, string name)
     {
         for (; t != null; t = t.BaseType) if (t.Name == name) return true;
         return false;
@@ -68,13 +75,13 @@ public static class Commands
         MonoBehaviour b = Find(spec, out name);
         int n = arg == null ? 0 : 1;
         MethodInfo m = null;
-        for (System.Type t = b.GetType(); m == null && t != null; t = t.BaseType)
+        for (Type t = b.GetType(); m == null && t != null; t = t.BaseType)
             m = t.GetMethods(Members).FirstOrDefault(x => x.Name == name && x.GetParameters().Length == n);
         if (m == null) throw new Exception(b.GetType().Name + " has no " + name + " taking " + n + " argument(s)");
         object[] args = new object[n];
         if (n == 1)
         {
-            System.Type pt = m.GetParameters()[0].ParameterType;
+            Type pt = m.GetParameters()[0].ParameterType;
             args[0] = pt == typeof(string) ? arg : pt.IsEnum ? Enum.Parse(pt, arg) : Convert.ChangeType(arg, pt, CultureInfo.InvariantCulture);
         }
         IEnumerator r = m.Invoke(b, args) as IEnumerator;
@@ -82,12 +89,12 @@ public static class Commands
         return "";
     }
 
-    static string Type(string spec, string text)
+    static string TypeInto(string spec, string text)
     {
         string name;
         MonoBehaviour b = Find(spec, out name);
         FieldInfo f = null;
-        for (System.Type t = b.GetType(); f == null && t != null; t = t.BaseType) f = t.GetField(name, Members);
+        for (Type t = b.GetType(); f == null && t != null; t = t.BaseType) f = t.GetField(name, Members);
         UILabel label = f == null ? null : f.GetValue(b) as UILabel;
         if (label == null) throw new Exception(b.GetType().Name + " has no label " + name);
         label.text = text;
@@ -113,10 +120,10 @@ public static class Commands
         StringBuilder sb = new StringBuilder();
         List<MonoBehaviour> live = Live().Where(b => b.gameObject.activeInHierarchy && b.GetType().Assembly == typeof(AppMgr).Assembly
             && (type == null || Is(b.GetType(), type))).ToList();
-        Dictionary<System.Type, int> seen = new Dictionary<System.Type, int>();
+        Dictionary<Type, int> seen = new Dictionary<Type, int>();
         foreach (MonoBehaviour b in live)
         {
-            System.Type t = b.GetType();
+            Type t = b.GetType();
             int i;
             seen[t] = i = seen.ContainsKey(t) ? seen[t] + 1 : 0;
             string owner = live.Count(x => x.GetType() == t) > 1 ? t.Name + "[" + i + "]" : t.Name;

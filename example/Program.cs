@@ -7,6 +7,7 @@ public static class Program
     public static void Main()
     {
         Scenes.Boot();
+        if (!Console.IsInputRedirected) Console.WriteLine(Commands.Run("help"));
         string line;
         while ((line = Console.ReadLine()) != null && line.Trim() != "quit")
         {

@@ -50,6 +50,10 @@ public static class Scenes
         { "MessageMgr.mTaBaronHunt", "BaronEffectDone" }, { "TopUserInfoMgr.mThisTa", "PanelAnimDone" },
         { "UIMessageComponent.mTa", "AnimDone" } };
 
+    // Panels that no start code closes (the others are closed by their screen's Begin).
+    static readonly string[] StartClosed = { "AppCheckBarMgr.ThisPanel", "CashShopMgr.ThisPanel",
+        "LeagueGradeMsgMgr.ThisPanel", "SeasonResultMgr.ThisPanel", "UIResultMgr.ThisPanel" };
+
     static readonly string[] GroupSuffixes = { "Panel", "Object", "Obj", "Window" };
 
     static Transform sRoot, sPrefabs;
@@ -66,23 +70,24 @@ public static class Scenes
 
     public static void Build(string name)
     {
-        if (name == "Main")
+        switch (name)
         {
-            Root("UIManager", typeof(UIManager), MainScreens);
+            case "Main":
+                Root("UIManager", typeof(UIManager), MainScreens);
+                break;
+            case "Play":
+                Root("GamePlayer", typeof(GamePlayer), null, () =>
+                {
+                    UIMgr ui = Add<UIMgr>(sRoot);
+                    sRoot.GetComponent<GamePlayer>().mComponentsMgrs = new AdvanceManager[] { ui, Add<MessageMgr>(sRoot), Add<SimulaterMgr>(sRoot) };
+                    ui.GameUIStorage = new GameUIBase[] { Add<UITeamDataComponentsMgr>(ui.transform), Add<UITimerMgr>(ui.transform),
+                        Add<UIOptionDataMgr>(ui.transform), Add<UISideDataMgr>(ui.transform), Add<UIResultMgr>(ui.transform) };
+                });
+                break;
+            default:
+                Debug.LogError("No scene named " + name);
+                break;
         }
-        else if (name == "Play")
-        {
-            Root("GamePlayer", typeof(GamePlayer), null, () =>
-            {
-                GamePlayer g = sRoot.GetComponent<GamePlayer>();
-                UIMgr ui = Add<UIMgr>(sRoot);
-                g.mComponentsMgrs = new AdvanceManager[] { ui, Add<MessageMgr>(sRoot), Add<SimulaterMgr>(sRoot) };
-                ui.GameUIStorage = new GameUIBase[] { Add<UITeamDataComponentsMgr>(ui.transform), Add<UITimerMgr>(ui.transform),
-                    Add<UIOptionDataMgr>(ui.transform), Add<UISideDataMgr>(ui.transform), Add<UIResultMgr>(ui.transform) };
-            });
-        }
-        else
-            Debug.LogError("No scene named " + name);
     }
 
     static T Add<T>(Transform parent) where T : Component
@@ -132,10 +137,11 @@ public static class Scenes
         return o is GameObject ? ((GameObject)o).transform : o is Component ? ((Component)o).transform : null;
     }
 
-    // Under a group object whose name prefixes the field (LoginBtnObj holds LoginBtnLabel), else under ThisPanel.
+    // Group objects (LoginBtnObj, PatchNotiPanel) sit beside ThisPanel; a field they prefix (LoginBtnLabel) goes
+    // under its group, any other under ThisPanel.
     static Transform Parent(Component c, FieldInfo f, FieldInfo[] fields)
     {
-        if (f.Name == "ThisPanel") return c.transform;
+        if (f.Name == "ThisPanel" || Group(f) != null) return c.transform;
         foreach (FieldInfo g in fields)
             if (g != f && Group(g) != null && f.Name.Contains(Group(g)) && Of(g.GetValue(c)) != null) return Of(g.GetValue(c));
         FieldInfo p = fields.FirstOrDefault(x => x.Name == "ThisPanel");
@@ -160,18 +166,33 @@ public static class Scenes
             if (!f.FieldType.IsArray)
             {
                 f.SetValue(c, Make(f.FieldType, c, key, f.Name, parent, depth));
+                if (StartClosed.Contains(key)) Of(f.GetValue(c)).gameObject.SetActive(false);
                 continue;
             }
             Type et = f.FieldType.GetElementType();
             int n;
             if (!Sizes.TryGetValue(key, out n)) n = DefaultSize;
             Array a = Array.CreateInstance(et, n);
-            Transform holder = n > 0 ? Child(f.Name, parent) : null;
+            Array twin = Twin(c, f, fields, n);
+            Transform holder = n > 0 && twin == null ? Child(f.Name, parent) : null;
             bool scene = typeof(Component).IsAssignableFrom(et) || et == typeof(GameObject);
             for (int i = 0; i < n; i++)
-                a.SetValue(Make(et, c, key, f.Name, scene ? Child(i.ToString(), holder) : holder, depth), i);
+                a.SetValue(Make(et, c, key, f.Name, twin != null ? Of(twin.GetValue(i)) : scene ? Child(i.ToString(), holder) : holder, depth), i);
             f.SetValue(c, a);
         }
+    }
+
+    // An earlier array of the same length and name stem (Btns for BtnLabels): its elements hold this one's.
+    static Array Twin(Component c, FieldInfo f, FieldInfo[] fields, int n)
+    {
+        foreach (FieldInfo g in fields.TakeWhile(x => x != f).Where(x => x.FieldType.IsArray))
+        {
+            int k = 0;
+            while (k < f.Name.Length && k < g.Name.Length && f.Name[k] == g.Name[k]) k++;
+            Array a = g.GetValue(c) as Array;
+            if (k >= 3 && a != null && a.Length == n && n > 0 && Of(a.GetValue(0)) != null) return a;
+        }
+        return null;
     }
 
     static Object Make(Type t, Component owner, string key, string name, Transform parent, int depth)
@@ -190,7 +211,7 @@ public static class Scenes
         if (found != null) return found;
 
         Transform tr = Child(name, parent);
-        Component c = t == typeof(Transform) ? tr : tr.gameObject.AddComponent(Concrete(t));
+        Component c = t == typeof(Transform) ? tr : tr.gameObject.AddComponent(t);
         TweenAlpha ta = c as TweenAlpha;
         if (ta != null)
         {
@@ -225,13 +246,6 @@ public static class Scenes
         for (Transform a = parent; a != null; a = a.parent)
             if (a.GetComponent(t) != null) return a.GetComponent(t);
         if (!SceneWide(t)) return null;
-        return Host.Roots.Concat(new[] { sRoot.gameObject }).Distinct()
-            .SelectMany(g => g.GetComponentsInChildren<Component>(true)).FirstOrDefault(t.IsInstanceOfType);
-    }
-
-    static Type Concrete(Type t)
-    {
-        return !t.IsAbstract ? t : t.Assembly.GetTypes().Concat(typeof(AppMgr).Assembly.GetTypes())
-            .First(x => !x.IsAbstract && t.IsAssignableFrom(x));
+        return Host.Roots.SelectMany(g => g.GetComponentsInChildren<Component>(true)).FirstOrDefault(t.IsInstanceOfType);
     }
 }
