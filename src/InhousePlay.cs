@@ -12,8 +12,12 @@ public class InhousePlay
 	{
 		int tmpAteamKeyPlayer	= 0;
 		int tmpBteamKeyPlayer	= 0;
+		// The user's starters play, in lane order, so the key player is a lane slot.
+		List<PlayerStorageContainer> starters = new List<PlayerStorageContainer> ();
+		for (int i=0; i<Singleton<AppMgr>.Instance.Account.CurrentClub().startingMemberListIdxs.Length; i++)
+			starters.Add (Singleton<AppMgr>.Instance.Account.GetPlayerFromStartingSlot(i));
 		int canPlayerWinDice = CalculateWinDice (true, Singleton<AppMgr>.Instance.Account.TodayMatchClub().playerStorage,
-		                                         Singleton<AppMgr>.Instance.Account.CurrentClub().playerStorage, 
+		                                         starters, 
 		                                         ref tmpAteamKeyPlayer,
 		                                         ref tmpBteamKeyPlayer);
 		
@@ -244,7 +248,7 @@ public class InhousePlay
 			+= Singleton<AppMgr>.Instance.Account.GetSponserIncome(2);
 		Singleton<AppMgr>.Instance.Account.CurrentClub().totalSponserIncome 
 			+= Singleton<AppMgr>.Instance.Account.GetSponserIncome(2);
-		
+		Singleton<AppMgr>.Instance.Account.CurrentClub().Gold += Singleton<AppMgr>.Instance.Account.CurrentClub().LastSponserIncome;
 		
 		//라운드 증가.
 		Singleton<AppMgr>.Instance.Account.CurrentClub().curLeague.CurrentRound ++;

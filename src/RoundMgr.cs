@@ -34,14 +34,14 @@ public class RoundMgr : AdvanceNativeManager
             isWin = true;
             roundName[rndIdx] = "1win_";
             keyPlayerSlotNum = keyAPlayer;
-            thisRoundWin = true;
+            if (rndIdx == 0) thisRoundWin = true; // the user's match; the AI matches follow it
         }
         else
         {
             isWin = false;
             roundName[rndIdx] = "1lose_";
             keyPlayerSlotNum = keyBPlayer;
-            thisRoundWin = false;
+            if (rndIdx == 0) thisRoundWin = false;
         }
 
         string laneType = string.Empty;

@@ -67,7 +67,7 @@ namespace UnityEngine.Advertisements
 
         public static void Show(string zoneId, ShowOptions options)
         {
-            if (options != null && options.resultCallback != null) options.resultCallback(ShowResult.Finished);
+            if (options != null && options.resultCallback != null) Runtime.RunLater(() => options.resultCallback(ShowResult.Finished));
         }
     }
 }
