@@ -109,14 +109,12 @@ public class EventDelegate
     public delegate void Callback();
     readonly Callback mCall;
 
-    public EventDelegate(Callback call) { mCall = call; }
     public EventDelegate(MonoBehaviour target, string methodName)
     {
         mCall = () => target.GetType().GetMethod(methodName, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.NonPublic).Invoke(target, null);
     }
 
     public void Execute() { mCall(); }
-    public static void Add(List<EventDelegate> list, Callback call) { list.Add(new EventDelegate(call)); }
 }
 
 public abstract class UITweener : MonoBehaviour
