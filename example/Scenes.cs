@@ -26,7 +26,7 @@ public static class Scenes
         { "UIManageTacticPanel.leftPhysicalStatus", 6 }, { "UIManageTacticPanel.rightPhysicalStatus", 6 },
         { "UIManageTacticPanel.leftRoleStatus", 4 }, { "UIManageTacticPanel.rightRoleStatus", 4 },
         { "UIEventAnchor.eventTypeSprite", 7 }, { "UISelectClubCompents.ClubIconSpriteList", 10 },
-        { "UIManagePlayerPanel.playerToggles", 0 } };
+        { "UIManagePlayerPanel.playerToggles", 0 }, { "UIManagePlayerPanel.conPhyLabels", 6 } };
 
     // Objects whose children the code counts or fills: row component (null: a bare transform) and count.
     static readonly Dictionary<string, KeyValuePair<Type, int>> Items = new Dictionary<string, KeyValuePair<Type, int>> {

@@ -55,8 +55,6 @@ public class GameDataMgr : AdvanceNativeManager
         string redSidePlayerNickName = string.Empty;
         string blueSideTeamName = string.Empty;
         string blueSidePlayerNickName = string.Empty;
-        // The user's club always supplies the red-side names in both branches; only which TeamData
-        // index receives the user's starting lineup depends on RedSideIdx.
         if (Singleton<AppMgr>.Instance.Account.CurrentLeagueTodaySchedule().leagueMatch[0].RedSideIdx == 0)
         {
             redSideTeamName = Singleton<AppMgr>.Instance.Parse.GetClubNameFromidx(Singleton<AppMgr>.Instance.Account.CurrentClub().ClubIdx);
@@ -78,10 +76,10 @@ public class GameDataMgr : AdvanceNativeManager
         }
         else
         {
-            redSideTeamName = Singleton<AppMgr>.Instance.Parse.GetClubNameFromidx(Singleton<AppMgr>.Instance.Account.CurrentClub().ClubIdx);
-            redSidePlayerNickName = Singleton<AppMgr>.Instance.Account.GetNickName();
-            blueSideTeamName = Singleton<AppMgr>.Instance.Parse.GetClubNameFromidx(Singleton<AppMgr>.Instance.Account.TodayMatchClub().ClubIdx);
-            blueSidePlayerNickName = Singleton<AppMgr>.Instance.Account.TodayMatchClub().ClubAIName;
+            blueSideTeamName = Singleton<AppMgr>.Instance.Parse.GetClubNameFromidx(Singleton<AppMgr>.Instance.Account.CurrentClub().ClubIdx);
+            blueSidePlayerNickName = Singleton<AppMgr>.Instance.Account.GetNickName();
+            redSideTeamName = Singleton<AppMgr>.Instance.Parse.GetClubNameFromidx(Singleton<AppMgr>.Instance.Account.TodayMatchClub().ClubIdx);
+            redSidePlayerNickName = Singleton<AppMgr>.Instance.Account.TodayMatchClub().ClubAIName;
             for (int i = 0; i < Singleton<AppMgr>.Instance.Account.CurrentClub().startingMemberListIdxs.Length; i++)
             {
                 TeamData[1].nickNames[i] = Singleton<AppMgr>.Instance.Parse.GetPlayerNick(Singleton<AppMgr>.Instance.Account.GetPlayerFromStartingSlot(i).idx);

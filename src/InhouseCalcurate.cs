@@ -61,10 +61,8 @@ public class InhouseCalcurate
 		List<PlayerStorageContainer> players = Singleton<AppMgr>.Instance.Account.CurrentLeagueEnemyClub(slot-1).playerStorage;
 		for(int i=0; i<players.Count; i++)
 		{
-			if(players[i].expireGame > 0)
-				players[i].expireGame--;
-			if(players[i].staminaVal > 0)
-				players[i].staminaVal--;
+			players[i].expireGame--;
+			players[i].staminaVal--;
 		}
 	}
 

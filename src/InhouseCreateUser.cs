@@ -115,6 +115,10 @@ public class InhouseCreateUser
 		// changes.
 		for (int i=0; i<Singleton<AppMgr>.Instance.Account.CurrentClub().playerStorage.Count; i++) 
 		{
+			Singleton<AppMgr>.Instance.Account.GetPlayerFromStorage(i).CurrentSeasonStat.seasonDeposit
+				= Singleton<AppMgr>.Instance.Account.GetPlayerFromStorage(i).Deposit;
+			Singleton<AppMgr>.Instance.Account.GetPlayerFromStorage(i).CurrentSeasonStat.leagueGrade
+				= Singleton<AppMgr>.Instance.Account.CurrentClub().curLeague.LeagueGrade;
 			Singleton<AppMgr>.Instance.Account.GetPlayerFromStorage(i).SeasonHistory.Add(
 				Singleton<AppMgr>.Instance.Account.GetPlayerFromStorage(i).CurrentSeasonStat);
 			Singleton<AppMgr>.Instance.Account.GetPlayerFromStorage(i).CurrentSeasonStat

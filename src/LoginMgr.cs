@@ -173,6 +173,7 @@ public class LoginMgr : AdvanceManager
         ThisPanel.SetActive(false);
         CreateNickWindow.SetActive(false);
         LoginBtnObj.SetActive(false);
+        UIManager.Instance.NoticeMgr().ClosePanel(true);
         
         // Routes to the tutorial pack if the club has no players yet or still holds an unopened
         // tutorial pack (Decks[0]).

@@ -305,8 +305,7 @@ public class ParseMgr : AdvanceNativeManager
         int cnt = 0;
         for (int i = 0; i < Singleton<AppMgr>.Instance.Account.CurrentClub().LeagueStat.Count; i++)
         {
-            // Counts seasons with a rank of exactly 1, unlike GetRankString, where 0 means first.
-            if (Singleton<AppMgr>.Instance.Account.CurrentClub().LeagueStat[i].CurrentSeasonRank == 1)
+            if (Singleton<AppMgr>.Instance.Account.CurrentClub().LeagueStat[i].CurrentSeasonRank == 0)
             {
                 cnt++;
             }

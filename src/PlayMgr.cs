@@ -72,11 +72,10 @@ public class PlayMgr : AdvanceManager
     {
         Singleton<SoundManager>.Instance.PlayBtnSound(); 
         
-        // Players on expired contracts block play before stamina is checked. Any stamina above 0
-        // passes this check, even if it is below the league cost.
+        // Players on expired contracts block play before stamina is checked.
         if (!Singleton<AppMgr>.Instance.Account.IsUnContractStartPlayer())
         {
-            if(Singleton<AppMgr>.Instance.Account.GetStamina() > 0)
+            if(Singleton<AppMgr>.Instance.Account.GetStamina() >= Singleton<AppMgr>.Instance.Account.GetLeagueStaminaCost())
             {
                 PlayEffect();
             }

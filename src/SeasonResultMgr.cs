@@ -88,8 +88,8 @@ public class SeasonResultMgr : AdvanceManager
     {
         string curLeagueIndex = "L" + Singleton<AppMgr>.Instance.Account.CurrentClub().curLeague.LeagueGrade.ToString();
 
-        // Ranks 0, 1 and 2 are the top three places.
-        if (Singleton<AppMgr>.Instance.Account.CurrentLeagueStat().CurrentSeasonRank < 3)
+        // Ranks 0 and 1 are promoted, as NewLeague does.
+        if (Singleton<AppMgr>.Instance.Account.CurrentLeagueStat().CurrentSeasonRank < 2)
         {
             if (Singleton<AppMgr>.Instance.Account.CurrentClub().curLeague.LeagueGrade < 10)
             {

@@ -120,11 +120,11 @@ public class TopBtnMgr : AdvanceManager
                 break;
 
                 case DataType.UIState.League:
-                UIManager.Instance.HomeMgr().OpenSubMenu(idx);
+                UIManager.Instance.LeagueMgr().OpenSubMenu(idx);
                 break;
 
                 case DataType.UIState.PlayerRanks:
-                UIManager.Instance.HomeMgr().OpenSubMenu(idx);
+                UIManager.Instance.LeagueMgr().OpenSubMenu(idx);
                 break;
         }
     }

@@ -162,11 +162,11 @@ public class UIManagePlayerPanel : MonoBehaviour
 			conSRLabel.text = Singleton<AppMgr>.Instance.Account.GetPlayerFromStorage(selectTmpIdx).CurrentSeasonStat.seasonRateAverage.ToString();
 			
 			conPhyLabels[0].text = Singleton<AppMgr>.Instance.Account.CurrentPlayerInStorage(selectTmpIdx).CSValue.ToString();
-			conPhyLabels[1].text = Singleton<AppMgr>.Instance.Account.CurrentPlayerInStorage(selectTmpIdx).PopValue.ToString();
+			conPhyLabels[1].text = Singleton<AppMgr>.Instance.Account.CurrentPlayerInStorage(selectTmpIdx).PositioningValue.ToString();
 			conPhyLabels[2].text = Singleton<AppMgr>.Instance.Account.CurrentPlayerInStorage(selectTmpIdx).ReactionVelocityValue.ToString();
 			conPhyLabels[3].text = Singleton<AppMgr>.Instance.Account.CurrentPlayerInStorage(selectTmpIdx).MentalValue.ToString();
 			conPhyLabels[4].text = Singleton<AppMgr>.Instance.Account.CurrentPlayerInStorage(selectTmpIdx).HealthValue.ToString();
-			conPhyLabels[4].text = Singleton<AppMgr>.Instance.Account.CurrentPlayerInStorage(selectTmpIdx).PopValue.ToString();
+			conPhyLabels[5].text = Singleton<AppMgr>.Instance.Account.CurrentPlayerInStorage(selectTmpIdx).PopValue.ToString();
 			
 			// Five categories each add 1 to 3 stars, so the total runs from 5 to 15.
 			int starCount = 0;

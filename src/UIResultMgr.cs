@@ -231,11 +231,9 @@ public class UIResultMgr : GameUIBase {
                 AppMgr.Instance.Account.GetPlayerFromStartingSlot(playerSlot).CurrentSeasonStat.seasonKill += (short)GamePlayer.Instance.GameData.participants[i].stats.kills;
                 AppMgr.Instance.Account.GetPlayerFromStartingSlot(playerSlot).CurrentSeasonStat.seasonDeath += (short)GamePlayer.Instance.GameData.participants[i].stats.deaths;
                 AppMgr.Instance.Account.GetPlayerFromStartingSlot(playerSlot).CurrentSeasonStat.seasonAssist += (short)GamePlayer.Instance.GameData.participants[i].stats.assists;
-                // Adds the player's running season total, not this match's value, so the league
-                // totals grow by the whole season total after every match.
-                AppMgr.Instance.Account.CurrentLeagueStat().CurrentSeasonKills += AppMgr.Instance.Account.GetPlayerFromStartingSlot(playerSlot).CurrentSeasonStat.seasonKill;
-                AppMgr.Instance.Account.CurrentLeagueStat().CurrentSeasonDeaths += AppMgr.Instance.Account.GetPlayerFromStartingSlot(playerSlot).CurrentSeasonStat.seasonDeath;
-                AppMgr.Instance.Account.CurrentLeagueStat().CurrentSeasonAssists += AppMgr.Instance.Account.GetPlayerFromStartingSlot(playerSlot).CurrentSeasonStat.seasonAssist;
+                AppMgr.Instance.Account.CurrentLeagueStat().CurrentSeasonKills += (short)GamePlayer.Instance.GameData.participants[i].stats.kills;
+                AppMgr.Instance.Account.CurrentLeagueStat().CurrentSeasonDeaths += (short)GamePlayer.Instance.GameData.participants[i].stats.deaths;
+                AppMgr.Instance.Account.CurrentLeagueStat().CurrentSeasonAssists += (short)GamePlayer.Instance.GameData.participants[i].stats.assists;
                 // RATE AVERAGE 구하기
                 short rateAverage = 0;
                 if (GamePlayer.Instance.GameData.participants[i].stats.deaths != 0) {

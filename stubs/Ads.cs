@@ -13,9 +13,7 @@ namespace GoogleMobileAds.Api
 
     public class AdSize
     {
-        public AdSize(int width, int height) { this.width = width; this.height = height; }
-        public int width { get; private set; }
-        public int height { get; private set; }
+        public AdSize(int width, int height) { }
     }
 
     public enum AdPosition { Top, Bottom, TopLeft, TopRight, BottomLeft, BottomRight, Center }
@@ -44,11 +42,10 @@ namespace GoogleMobileAds.Api
     public class BannerView
     {
         public BannerView(string adUnitId, AdSize adSize, AdPosition position) { }
-        public bool visible { get; private set; }
-        public void LoadAd(AdRequest request) { visible = true; }
-        public void Show() { visible = true; }
-        public void Hide() { visible = false; }
-        public void Destroy() { visible = false; }
+        public void LoadAd(AdRequest request) { }
+        public void Show() { }
+        public void Hide() { }
+        public void Destroy() { }
     }
 }
 

@@ -8,8 +8,6 @@ namespace UnityEngine
     {
         public static Action<string> SceneBuilder;
 
-        public static void Frame() { Runtime.Frame(); }
-
         public static void Frames(int n)
         {
             for (int i = 0; i < n; i++) Runtime.Frame();

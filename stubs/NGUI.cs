@@ -7,7 +7,6 @@ using UnityEngine;
 public class UIWidget : MonoBehaviour
 {
     public Color color = Color.white;
-    public int depth;
     public float alpha { get { return color.a; } set { color.a = value; } }
     public void MakePixelPerfect() { }
 }
@@ -46,21 +45,12 @@ public class UIProgressBar : MonoBehaviour
 
 public class UIToggle : MonoBehaviour
 {
-    public int group;
-    public bool value;
-
-    public void Set(bool state)
-    {
-        value = state;
-        if (state && group != 0)
-            foreach (UIToggle t in FindObjectsOfType<UIToggle>())
-                if (t != this && t.group == group) t.value = false;
-    }
+    public void Set(bool state) { }
 }
 
 public class UIGrid : MonoBehaviour
 {
-    public float cellWidth = 200, cellHeight = 200;
+    public float cellHeight = 200;
     public bool repositionNow;
 
     void Start() { Reposition(); }
@@ -99,8 +89,8 @@ public class UIWrapContent : MonoBehaviour
 
     public void WrapContent()
     {
-        for (int i = 0; i < transform.childCount && minIndex + i <= maxIndex; i++)
-            if (onInitializeItem != null) onInitializeItem(transform.GetChild(i).gameObject, i, minIndex + i);
+        for (int i = 0; i < transform.childCount; i++)
+            if (onInitializeItem != null) onInitializeItem(transform.GetChild(i).gameObject, i, -i);
     }
 }
 

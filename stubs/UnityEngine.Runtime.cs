@@ -103,7 +103,6 @@ namespace UnityEngine
                 if (y is IEnumerator) { c.mStack.Push((IEnumerator)y); continue; }
                 c.mWait = y;
                 c.mFrame = Time.frameCount;
-                if (y is WaitForSeconds) c.mUntil = Time.time + ((WaitForSeconds)y).mSeconds;
                 return;
             }
         }
@@ -112,7 +111,6 @@ namespace UnityEngine
         {
             object w = c.mWait;
             if (Time.frameCount <= c.mFrame || fixedPhase != w is WaitForFixedUpdate) return false;
-            if (w is WaitForSeconds) return Time.time >= c.mUntil - 0.0001f;
             if (w is WWW) return ((WWW)w).isDone;
             if (w is Coroutine) return ((Coroutine)w).mDone;
             return true;

@@ -63,9 +63,7 @@ namespace UnityEngine
         }
 
         public static void Save() { File.WriteAllText(sFile, JsonSerializer.Serialize(Prefs)); }
-        public static bool HasKey(string key) { return Prefs.ContainsKey(key); }
         public static void DeleteKey(string key) { Prefs.Remove(key); Save(); }
-        public static void DeleteAll() { Prefs.Clear(); Save(); }
         public static void SetString(string key, string value) { Set(key, "s:" + value); }
         public static void SetInt(string key, int value) { Set(key, "i:" + value); }
         public static void SetFloat(string key, float value) { Set(key, "f:" + value.ToString("R", System.Globalization.CultureInfo.InvariantCulture)); }
@@ -142,7 +140,6 @@ namespace UnityEngine
         public static WWW LoadFromCacheOrDownload(string url, int version) { return new WWW(url, true); }
 
         public bool isDone { get { return Time.frameCount > mFrame; } }
-        public float progress { get { return isDone ? 1 : 0; } }
         public string error { get { return isDone ? mError : null; } }
         public string text { get { return isDone && mPath != null && File.Exists(mPath) ? File.ReadAllText(mPath) : ""; } }
         public AssetBundle assetBundle { get { return isDone && mPath != null && Directory.Exists(mPath) ? new AssetBundle(mPath) : null; } }

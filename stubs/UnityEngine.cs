@@ -94,7 +94,6 @@ namespace UnityEngine
 
         public T GetComponent<T>() { return mComps.OfType<T>().FirstOrDefault(); }
         public Component GetComponent(Type t) { return mComps.FirstOrDefault(t.IsInstanceOfType); }
-        public T GetComponentInChildren<T>() { return GetComponentsInChildren<T>().FirstOrDefault(); }
         public T[] GetComponentsInChildren<T>() { return GetComponentsInChildren<T>(false); }
         public T[] GetComponentsInChildren<T>(bool includeInactive)
         {
@@ -120,7 +119,6 @@ namespace UnityEngine
 
         public T GetComponent<T>() { return mGo.GetComponent<T>(); }
         public Component GetComponent(Type t) { return mGo.GetComponent(t); }
-        public T GetComponentInChildren<T>() { return mGo.GetComponentInChildren<T>(); }
         public T[] GetComponentsInChildren<T>() { return mGo.GetComponentsInChildren<T>(false); }
         public T[] GetComponentsInChildren<T>(bool includeInactive) { return mGo.GetComponentsInChildren<T>(includeInactive); }
     }
@@ -189,18 +187,12 @@ namespace UnityEngine
 
     public class YieldInstruction { }
     public sealed class WaitForFixedUpdate : YieldInstruction { }
-    public sealed class WaitForSeconds : YieldInstruction
-    {
-        internal float mSeconds;
-        public WaitForSeconds(float seconds) { mSeconds = seconds; }
-    }
     public sealed class Coroutine : YieldInstruction
     {
         internal MonoBehaviour mOwner;
         internal readonly Stack<IEnumerator> mStack = new Stack<IEnumerator>();
         internal object mWait;
         internal int mFrame;
-        internal float mUntil;
         internal bool mDone;
     }
 
