@@ -98,34 +98,38 @@ public class ContentTests
         Assert.Contains("mStaminaTimeLabel: 7:5", shown);
     }
 
-    // Plays the season's last round with the ranks forced, then starts the next season.
-    static void EndSeason(bool top, int next, string message)
+    // Plays the season's last round with the ranks forced (above: the rivals placed over the user), then starts the next season.
+    static void EndSeason(int above, int next, string message, int titles)
     {
-        string grade = "L" + Play.Account.CurrentLeague().LeagueGrade;
+        short was = Play.Account.CurrentLeague().LeagueGrade;
+        string grade = "L" + was;
         Play.Account.CurrentLeague().CurrentRound = (short)(Table(grade, "TotalGame") - 1);
-        if (top) Play.Account.CurrentLeagueStat().CurrentSeasonWin = 50;
-        else foreach (AIClubContainer c in Play.Account.CurrentLeague().LeagueEnemyClubs) c.CurSeasonStat.CurrentSeasonWin = 50;
+        Play.Account.CurrentLeagueStat().CurrentSeasonWin = 40;
+        foreach (AIClubContainer c in Play.Account.CurrentLeague().LeagueEnemyClubs.Take(above)) c.CurSeasonStat.CurrentSeasonWin = 50;
         Play.Match();
         string shown = Play.Do("show SeasonResultMgr");
-        Assert.Contains("mRankLabel: " + (top ? 1 : Table(grade, "TeamMax") + 1), shown);
+        Assert.Contains("mRankLabel: " + (above + 1), shown);
+        Assert.Contains("mLeagueWinCountLabel: " + titles, shown);
         Assert.Contains("LeagueTypeLabel: " + DataMgr.Tables.LanNameData[grade], shown);
         int gold = Play.Club.Gold, seasons = Play.Club.LeagueStat.Count;
         shown = Play.Do("tap SeasonResultMgr.CallNewSeason", "frames 2", "show LeagueGradeMsgMgr", "tap LeagueGradeMsgMgr.CloseMsgPanel");
-        Assert.Equal(gold + (top ? DataMgr.Tables.LeagueRwdInfoData[grade]["ChampGold"] : 0), Play.Club.Gold);
+        Assert.Equal(gold + (above == 0 ? DataMgr.Tables.LeagueRwdInfoData[grade]["ChampGold"] : 0), Play.Club.Gold);
         Assert.Equal(next, Play.Account.CurrentLeague().LeagueGrade);
         Assert.Contains("subMsgLabel: your team" + message, shown);
         Assert.Contains("leagueTypeMsgLabel: " + DataMgr.Tables.LanNameData["L" + next], shown);
         Assert.Equal(0, Play.Account.CurrentLeague().CurrentRound);
         Assert.Equal(seasons + 1, Play.Club.LeagueStat.Count);
         Assert.All(Play.Club.playerStorage, p => Assert.Equal(seasons, p.SeasonHistory.Count));
+        Assert.All(Play.Club.playerStorage, p => Assert.Equal(new[] { p.Deposit, was }, new int[] { p.SeasonHistory.Last().seasonDeposit, p.SeasonHistory.Last().leagueGrade }));
     }
 
     [Fact]
     public void SeasonEndPromotesAndRelegates()
     {
         Play.Home();
-        EndSeason(true, 2, "'s promotion to the");
-        EndSeason(false, 1, " was relegated to the");
+        EndSeason(0, 2, "'s promotion to the", 1);
+        EndSeason(2, 2, "'s stay to the", 1);
+        EndSeason(Table("L2", "TeamMax"), 1, " was relegated to the", 1);
     }
 
     [Fact]

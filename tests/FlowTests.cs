@@ -124,5 +124,6 @@ public class FlowTests
         Assert.Equal(udid, Play.Account.UserData.UDID);
         Assert.Equal(rival, Play.Account.TodayMatchClub().ClubAIID);
         Has(shown, "TopUserInfoMgr.mNicknameLabel: Alice", "TopUserInfoMgr.mGoldLabel: 1,234");
+        Assert.DoesNotContain("NoticeMgr.", shown);
     }
 }

@@ -69,6 +69,13 @@ public static class Play
         Do("tap CardOpenMgr.CloseCardOpenPanel", "frames 5", "tap LeagueGradeMsgMgr.CloseMsgPanel");
     }
 
+    // Puts the user's club on the blue side of today's match.
+    public static void UserBlue()
+    {
+        MatchHistoryContainer m = Account.CurrentLeagueTodaySchedule().leagueMatch[0];
+        if (m.RedSideIdx == 0) { m.RedSideIdx = m.BlueSideIdx; m.BlueSideIdx = 0; }
+    }
+
     // Plays today's league match to its result and goes back home.
     public static string Match()
     {

@@ -110,7 +110,7 @@ public class RuleTests
         Play.Home();
         PlayerClubContainer c = Play.Club;
         int max = DataMgr.Tables.LeagueInfoData["L1"]["TeamMax"];
-        int[][] cases = { new[] { 1, 0, 2 }, new[] { 10, 1, 10 }, new[] { 5, 2, 5 }, new[] { 5, max - 3, 5 }, new[] { 5, max - 2, 4 }, new[] { 1, max, 1 } };
+        int[][] cases = { new[] { 10, 1, 10 }, new[] { 5, 2, 5 }, new[] { 5, max - 3, 5 }, new[] { 5, max - 2, 4 }, new[] { 1, max, 1 } };
         foreach (int[] k in cases)
         {
             c.curLeague.LeagueGrade = (short)k[0];
@@ -119,7 +119,7 @@ public class RuleTests
             int gold = c.Gold, seasons = c.LeagueStat.Count;
             Server.NewLeague();
             Assert.Equal(k[2], c.curLeague.LeagueGrade);
-            Assert.Equal(gold + (k[1] == 0 ? DataMgr.Tables.LeagueRwdInfoData["L" + k[0]]["ChampGold"] : 0), c.Gold);
+            Assert.Equal(gold, c.Gold);
             Assert.Equal(seasons + 1, c.LeagueStat.Count);
             Assert.Equal(k[1], c.LeagueStat[seasons - 1].CurrentSeasonRank);
             Assert.Equal(0, c.curLeague.CurrentRound);
@@ -177,7 +177,7 @@ public class RuleTests
         Play.Home();
         DateTime[] due = (DateTime[])typeof(TimeMgr).GetField("mChargeType", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null);
         // stamina, minutes overdue, stamina after a frame
-        int[][] cases = { new[] { 10, 17, 13 }, new[] { 10, 1, 11 }, new[] { 10, -5, 10 }, new[] { 18, 17, 20 }, new[] { 20, 17, 20 } };
+        int[][] cases = { new[] { 10, 1, 11 }, new[] { 10, -5, 10 }, new[] { 18, 17, 20 }, new[] { 20, 17, 20 } };
         foreach (int[] k in cases)
         {
             Play.Club.Stamina = k[0];

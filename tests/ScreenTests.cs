@@ -32,7 +32,9 @@ public class ScreenTests
     {
         Play.Home();
         AIClubContainer rival = Play.Account.TodayMatchClub();
-        Play.Do("tap PlayMgr.PlayRound", "frames 60");
+        Play.UserBlue();
+        Has(Play.Do("tap PlayMgr.PlayRound", "frames 60", "show GameUITopComponents"), "[0].teamUserNameLabel: " + rival.ClubAIName,
+            "[1].teamNameLabel: " + App.Parse.GetClubNameFromidx(100), "[1].teamUserNameLabel: Alice");
         Assert.Equal(19, Play.Club.Stamina);
         string json = File.ReadAllText(Path.Combine(Play.Data, "PDat_And.ab", App.RoundMgr.RoundName() + ".json"));
         int[] n = new[] { "TOWER_BUILDING", "DRAGON", "BARON_NASHOR", "CHAMPION_KILL" }.Select(w => Regex.Matches(json, "\"" + w + "\"").Count).ToArray();
@@ -73,9 +75,10 @@ public class ScreenTests
         Has(Play.Do("tap UIResultMgr.ReturnToMenu", "frames 5", "show"), "UILastGameReportComponent.roundLabel: ROUND1", "UILastGameReportComponent.goldLabel: +" + club.LastGold);
         Assert.Equal(DataType.UIState.Home_Overview, App.UIState);
 
-        Play.Club.Stamina = 0;
+        club.curLeague.LeagueGrade = 6;
+        Play.Club.Stamina = 1;
         Assert.Contains("msgLabel: Not enough stamina.", Play.Do("tap PlayMgr.PlayRound", "frames 60", "show AlertWindowMgr"));
-        Assert.Equal(0, Play.Club.Stamina);
+        Assert.Equal(1, Play.Club.Stamina);
     }
 
     [Fact]
@@ -83,6 +86,11 @@ public class ScreenTests
     {
         Play.Home();
         Play.Match();
+        Play.Match();
+        LeagueStatContainer stat = Play.Account.CurrentLeagueStat();
+        PlayerSeasonDataContainer[] starters = Play.Club.startingMemberListIdxs.Select(s => Play.Club.playerStorage[s].CurrentSeasonStat).ToArray();
+        Assert.Equal(new[] { starters.Sum(s => s.seasonKill), starters.Sum(s => s.seasonDeath), starters.Sum(s => s.seasonAssist) },
+            new int[] { stat.CurrentSeasonKills, stat.CurrentSeasonDeaths, stat.CurrentSeasonAssists });
         string shown = Play.Do("tap UIManager.MenuBtnEvents 6", "frames 2", "show UILeagueInfoComponent", "show UILeagueRankComponent");
         LeagueContainer league = Play.Account.CurrentLeague();
         Assert.Contains("leagueNameLabel: Amateur League", shown);
@@ -91,8 +99,8 @@ public class ScreenTests
         Assert.Equal(league.LeagueEnemyClubs.Select(c => c.ClubAIName).Append("Alice").OrderBy(n => n), names.OrderBy(n => n));
         int[] points = Values(shown, "teamPointsLabel").Select(int.Parse).ToArray();
         Assert.Equal(points.OrderByDescending(p => p), points);
-        Assert.Equal(new[] { 3, 3, 3 }, new[] { Sum(shown, "teamWinLabel"), Sum(shown, "teamLoseLabel"), Sum(shown, "teamMvpLabel") });
-        Assert.Equal(Array.IndexOf(names, "Alice"), Play.Account.CurrentLeagueStat().CurrentSeasonRank);
+        Assert.Equal(new[] { 6, 6, 6 }, new[] { Sum(shown, "teamWinLabel"), Sum(shown, "teamLoseLabel"), Sum(shown, "teamMvpLabel") });
+        Assert.Equal(Array.IndexOf(names, "Alice"), stat.CurrentSeasonRank);
 
         string ranks = Play.Do("tap LeagueMgr.OpenSubMenu 1", "frames 2", "show UIMemberComponents");
         int[] mvps = Values(ranks, "valLabel").Select(int.Parse).ToArray();
@@ -100,12 +108,14 @@ public class ScreenTests
         string[] listed = Play.Club.startingMemberListIdxs.Select(s => Play.Club.playerStorage[s].idx)
             .Concat(league.LeagueEnemyClubs.SelectMany(c => c.playerStorage.Select(p => p.idx))).ToArray();
         Assert.Equal(listed.Select(id => DataMgr.Tables.PlayerCardData[id].Nickname).OrderBy(n => n), Values(ranks, "nickLabel").OrderBy(n => n));
+        Assert.Empty(Values(Play.Do("tap TopBtnMgr.PushBtns 0", "frames 2", "show UIMemberComponents"), "nickLabel"));
     }
 
     [Fact]
     public void ScheduleBoardShowsRoundsAndTodaysMatches()
     {
         Play.Home();
+        Play.UserBlue();
         Play.Match();
         string shown = Play.Do("tap UIManager.MenuBtnEvents 8", "frames 2", "show UIRoundObjectComponent", "show UIScheduleMatchComponents", "show TopBtnMgr");
         Assert.Contains("TopBtnMgr.BtnLabels[0]: BOARD", shown);
@@ -113,7 +123,7 @@ public class ScreenTests
         Assert.Equal(Enumerable.Range(0, 3).Select(r => Play.Account.CurrentLeagueEnemyClub(Play.Account.MatchClubSlotEnemyFromRound(r) - 1).ClubAIName),
             Values(shown, "ClubNameLabel"));
         short[] kills = Play.Account.MyMatchHistoryFromRound(0).killCount;
-        Assert.Equal(kills[0] + " - " + kills[1], Values(shown, "ScoreLabel")[0]);
+        Assert.Equal(kills[1] + " - " + kills[0], Values(shown, "ScoreLabel")[0]);
         UIRoundObjectComponent[] rows = Host.Roots.SelectMany(g => g.GetComponentsInChildren<UIRoundObjectComponent>()).ToArray();
         Assert.Equal(new[] { App.RoundMgr.IsRoundWin() ? "w" : "l", "d", "d" }, rows.Select(r => r.WinLoseDrawIcon.spriteName));
         Assert.Equal(new[] { "Match 1", "Match 2", "Match 3" }, Values(shown, "mMatchTitleLabel"));
@@ -123,13 +133,18 @@ public class ScreenTests
     public void ManagementViewsRenewsAndChangesLineup()
     {
         Play.Home();
-        Has(Play.Do("tap UIManager.MenuBtnEvents 9", "frames 2", "show UIManagePlayerPanel"), "selectNickNameLabel: " + Nick(0));
+        string list = Play.Do("tap UIManager.MenuBtnEvents 9", "frames 2", "show UIManagePlayerPanel", "show UIManagePlayerInfoComponent");
+        Assert.Contains("selectNickNameLabel: " + Nick(0), list);
+        Assert.Equal(Enumerable.Range(0, 10).Select(Nick), Values(list, "nickLabel"));
         PlayerStorageContainer p = Play.Club.playerStorage[3];
         p.expireGame = 0;
         p.CurrentSeasonStat = new PlayerSeasonDataContainer { win = 3, seasonKill = 10, seasonDeath = 1, seasonAssist = 2, seasonMVP = 3, seasonRateAverage = 5 };
         string view = Play.Do("tap UIManagePlayerPanel.ViewPlayer 3", "tap UIManagePlayerPanel.ContractPlayer", "show UIManagePlayerPanel");
         string deposit = "$" + p.Deposit.ToString("D3");
         Has(view, "selectNickNameLabel: " + Nick(3), "selectKillLabel: 10", "selectExpireDayLabel: Contract Player", "conSReportRateLabel: S", "conFinalDepositLabel: " + deposit);
+        PlayerContainer card = Play.Account.CurrentPlayerInStorage(3);
+        Assert.Equal(new[] { card.CSValue, card.PositioningValue, card.ReactionVelocityValue, card.MentalValue, card.HealthValue, card.PopValue }.Select(v => v.ToString()),
+            Values(view, @"conPhyLabels\[\d\]"));
 
         Play.Club.Gold = 0;
         Assert.Contains("msgLabel: Not enough gold : " + deposit, Play.Do("tap UIManagePlayerPanel.SignContract", "show AlertWindowMgr"));
