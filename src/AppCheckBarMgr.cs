@@ -94,7 +94,7 @@ public class AppCheckBarMgr : AdvanceManager
                 Singleton<AppMgr>.Instance.UnityAds.IntializeUnityAds();
             };
 
-            StartCoroutine(mUnityPatchSystem.DownloadFromWWW(4, "http://patch.example/files/ServerInfo.csv"));
+            StartCoroutine(mUnityPatchSystem.DownloadFromWWW(4, "https://patch.example/files/ServerInfo.csv"));
 
             loadTextProgress.text = "5" +UnityEngine.Random.Range(0,10).ToString() +"%";
 

@@ -65,6 +65,7 @@ public class BundleManagement
                 bundle.Value.GetBundle().Unload(false);
             }
         }
+        bundles.Remove(bundleName);
 	}
 	
 }

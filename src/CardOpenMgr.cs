@@ -57,6 +57,7 @@ public class CardOpenMgr : AdvanceManager
 		{
 			GameObject.Destroy(mPickPlayersList[i]);
 		}
+		mPickPlayersList.Clear();
 
         ThisPanel.SetActive(true);
     }

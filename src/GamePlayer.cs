@@ -129,9 +129,11 @@ public class GamePlayer : MonoBehaviour
         if(time >= 20 && Random.Range(0,3) == 0)
             Singleton<SoundManager>.Instance.PlayYelling();
 
-        // Kill counts are credited by the killer's id; killer 0 falls into team 0.
-        int teamSlot = GameDataMgr.TeamCheck(killerId);
-        mGDM.MatchData.killCount[teamSlot]++;
+        // The kill goes to the victim's opponents; a champion killed by a tower or minion
+        // (killer 0) is a death that no player or team is credited with.
+        int teamSlot = 1 - GameDataMgr.TeamCheck(victimId);
+        if (killerId != 0)
+            mGDM.MatchData.killCount[teamSlot]++;
 
         InGameUIMgr.TopDataMgr.SetKillCnt(teamSlot, mGDM.MatchData.killCount[teamSlot]);
         MesMgr.MsgKillHero(time, killerId, victimId);
@@ -143,27 +145,28 @@ public class GamePlayer : MonoBehaviour
         switch (teamSlot)
         {
             case 0:
-                // id % 5 turns 1..10 into a side slot: 1..4 become 1..4 and 5 becomes 0, likewise
-                // 6..9 become 1..4 and 10 becomes 0.
-                InGameUIMgr.SideDataMgr.RedPlayerKill(killerId % 5);
-                InGameUIMgr.SideDataMgr.BluePlayerDeath(victimId % 5);
+                // id - 1 is the index into ParticipantSlot, which gives the player's card.
+                if (killerId != 0)
+                    InGameUIMgr.SideDataMgr.RedPlayerKill(killerId - 1);
+                InGameUIMgr.SideDataMgr.BluePlayerDeath(victimId - 1);
 
                 if (assistingParticipantIds != null )
                     for (int i = 0; i < assistingParticipantIds.Length; i++)
                     {
-                        int crrentGetPlayerSlot = assistingParticipantIds[i] % 5;
+                        int crrentGetPlayerSlot = assistingParticipantIds[i] - 1;
                         InGameUIMgr.SideDataMgr.RedPlayerAssist(crrentGetPlayerSlot);
                     }
                 
                 break;
             case 1:
-                InGameUIMgr.SideDataMgr.BluePlayerKill(killerId % 5);
-                InGameUIMgr.SideDataMgr.RedPlayerDeath(victimId % 5);
+                if (killerId != 0)
+                    InGameUIMgr.SideDataMgr.BluePlayerKill(killerId - 1);
+                InGameUIMgr.SideDataMgr.RedPlayerDeath(victimId - 1);
 
                 if (assistingParticipantIds != null)
                     for (int i = 0; i < assistingParticipantIds.Length; i++)
                     {
-                        int crrentGetPlayerSlot = assistingParticipantIds[i] % 5;
+                        int crrentGetPlayerSlot = assistingParticipantIds[i] - 1;
                         InGameUIMgr.SideDataMgr.BluePlayerAssist(crrentGetPlayerSlot);
                     }
                 
@@ -185,7 +188,7 @@ public class GamePlayer : MonoBehaviour
     public void SetPlayerStat(int participantId, int cs, int gold, int lv)
     {
         int teamSlot = GameDataMgr.TeamCheck(participantId);
-        participantId %= 5;
+        participantId -= 1;
 
         switch (teamSlot)
         {

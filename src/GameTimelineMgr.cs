@@ -22,9 +22,8 @@ public class GameTimelineMgr : AdvanceNativeManager
 
     public override void Intialization()
     {
-        // Starts at 1x while gameSpdSlot is 0 (0.5x), so the first SetPlaySpeed call moves to slot
-        // 1 and stays at 1x.
-        frameProductCount = 1;
+        // Starts at slot 0, the 0.5 multiplier that the speed label shows as x1.
+        frameProductCount = 0.5f;
         gameSpdSlot = 0;
         currentPlayTime = 0;
         participantFrame = 0;
@@ -42,8 +41,8 @@ public class GameTimelineMgr : AdvanceNativeManager
         if (isPause) return;
         if (currentFrame < GamePlayer.Instance.GameData.timeline.frames.Count)
         {
-            // Frame delta in seconds times 10000 per unit of speed; at 1x, 0.02 s adds 200 ms of
-            // match time.
+            // Frame delta in seconds times 10000 per unit of speed; at multiplier 1, 0.02 s adds
+            // 200 ms of match time.
             currentPlayTime += Time.deltaTime * 10000 * frameProductCount;
             GamePlayer.Instance.SetTimer(currentPlayTime);
 
@@ -52,7 +51,7 @@ public class GameTimelineMgr : AdvanceNativeManager
             if (currentFrame == participantFrame)
             {
                 InitParticipantData();
-                // Starts at 1, so element 0 of participantFrames is never applied.
+                // Starts at 1: the reader puts participant n at element n, so element 0 stays empty.
                 for (int i = 1; i < GamePlayer.Instance.GameData.timeline.frames[currentFrame].participantFrames.Length; i++)
                 {
                     ParticipantAnalys(GamePlayer.Instance.GameData.timeline.frames[currentFrame].participantFrames[i]);
@@ -61,10 +60,10 @@ public class GameTimelineMgr : AdvanceNativeManager
                 participantFrame += 1;
             }
 
-            if (GamePlayer.Instance.GameData.timeline.frames[currentFrame].events != null)
+            if (GamePlayer.Instance.GameData.timeline.frames[currentFrame].events != null && GamePlayer.Instance.GameData.timeline.frames[currentFrame].events.Count > 0)
             {
                 // At most one event fires per update, so a dense frame spreads over several
-                // updates; an empty non-null list throws here.
+                // updates; a frame with no events moves on at once.
                 if (currentPlayTime > GamePlayer.Instance.GameData.timeline.frames[currentFrame].events[eventFrame].timestamp)
                 {
                     // Messages and sounds get the minute shown on the timer, not the event

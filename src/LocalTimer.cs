@@ -20,7 +20,7 @@ public class LocalTimer
 
     public int GetHourInterval()
     {
-        return mTimeSpan.Hours;
+        return (int)mTimeSpan.TotalHours;
     }
 
     public int GetMinInterval()

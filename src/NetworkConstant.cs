@@ -4,8 +4,8 @@
 /// </summary>
 public class NetworkConstant
 {
-    public const string PatchURL = "http://files.example/download/ServerInfo.csv";
-    public const string NotiURL = "http://files.example/download/Notice.csv";
+    public const string PatchURL = "https://files.example/download/ServerInfo.csv";
+    public const string NotiURL = "https://files.example/download/Notice.csv";
 
     public const int Version = 1;
 }

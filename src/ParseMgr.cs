@@ -126,9 +126,9 @@ public class ParseMgr : AdvanceNativeManager
         }
        
 
-        // Unity Color components are 0 to 1; values up to 255 are clamped when drawn, so most of
-        // these colours come out white. An unknown role gives black.
-        return new Color(colorR, colorG, colorB, 255.0f);
+        // Unity Color components are 0 to 1, so the 0 to 255 values are scaled down. An unknown
+        // role gives black.
+        return new Color(colorR / 255.0f, colorG / 255.0f, colorB / 255.0f, 1.0f);
     
 
     }
@@ -256,8 +256,8 @@ public class ParseMgr : AdvanceNativeManager
             }
             else 
             {
-                // Integer division before the float is assigned: 7 over 2 gives 3, not 3.5.
-                retVal = (Singleton<AppMgr>.Instance.Account.CurrentLeagueStat().CurrentSeasonKills + Singleton<AppMgr>.Instance.Account.CurrentLeagueStat().CurrentSeasonAssists)/Singleton<AppMgr>.Instance.Account.CurrentLeagueStat().CurrentSeasonDeaths;
+                // Float division: 7 over 2 gives 3.5.
+                retVal = (float)(Singleton<AppMgr>.Instance.Account.CurrentLeagueStat().CurrentSeasonKills + Singleton<AppMgr>.Instance.Account.CurrentLeagueStat().CurrentSeasonAssists)/Singleton<AppMgr>.Instance.Account.CurrentLeagueStat().CurrentSeasonDeaths;
             }
 
             // The ratio is then divided again by games played.
@@ -282,7 +282,7 @@ public class ParseMgr : AdvanceNativeManager
             }
             else
             {
-                retVal = (Singleton<AppMgr>.Instance.Account.CurrentLeagueEnemyClub(clubSlot).CurSeasonStat.CurrentSeasonKills + Singleton<AppMgr>.Instance.Account.CurrentLeagueEnemyClub(clubSlot).CurSeasonStat.CurrentSeasonAssists) / Singleton<AppMgr>.Instance.Account.CurrentLeagueEnemyClub(clubSlot).CurSeasonStat.CurrentSeasonDeaths;
+                retVal = (float)(Singleton<AppMgr>.Instance.Account.CurrentLeagueEnemyClub(clubSlot).CurSeasonStat.CurrentSeasonKills + Singleton<AppMgr>.Instance.Account.CurrentLeagueEnemyClub(clubSlot).CurSeasonStat.CurrentSeasonAssists) / Singleton<AppMgr>.Instance.Account.CurrentLeagueEnemyClub(clubSlot).CurSeasonStat.CurrentSeasonDeaths;
             }
 
             retVal /= cnt;

@@ -98,9 +98,7 @@ public class PlayDataReader : AdvanceNativeManager
                 Singleton<AppMgr>.Instance.Account.CurrentLeagueStat ().CurrentSeasonDragon += j [i] ["dragonKills"].AsShort;
 				
                 Singleton<AppMgr>.Instance.Account.CurrentLeagueStat ().CurrentSeasonBaron += j [i] ["baronKills"].AsShort;
-                // The inhibitor season total is fed from towerKills here, while AI rounds use
-                // inhibitorKills.
-                Singleton<AppMgr>.Instance.Account.CurrentLeagueStat ().CurrentSeasonInhibitor += j [i] ["towerKills"].AsShort;
+                Singleton<AppMgr>.Instance.Account.CurrentLeagueStat ().CurrentSeasonInhibitor += j [i] ["inhibitorKills"].AsShort;
             }
 			
         }
@@ -144,22 +142,22 @@ public class PlayDataReader : AdvanceNativeManager
     }
 
     /// <summary>
-    /// Participant ids above 5 return tag 0, ids 1 to 5 return tag 1; the tag also indexes
-    /// killCount and goldCount.
+    /// Participant ids 1 to 5 (team 100) return tag 0, ids above 5 return tag 1, as team 100 is
+    /// index 0 in AITeamInfoParse; the tag also indexes killCount and goldCount.
     /// </summary>
     int CheckTeam (int slot)
     {
         if (slot > 5)
-            return 0;
+            return 1;
 
-        return 1;
+        return 0;
     }
 
     void AIParticipantStats (int rndIdx, JSONNode j)
     {
         
         // Side indices are stored 1-based, so one is subtracted to get the club index; tag 0 (ids
-        // 6 and up) goes with the red side.
+        // 1 to 5) goes with the red side.
         int left = Singleton<AppMgr>.Instance.Account.TodayMatchData () [rndIdx].RedSideIdx - 1;
         int right = Singleton<AppMgr>.Instance.Account.TodayMatchData () [rndIdx].BlueSideIdx - 1;	
         Singleton<AppMgr>.Instance.Account.TodayMatchData () [rndIdx].killCount [0] = 0;
@@ -183,28 +181,28 @@ public class PlayDataReader : AdvanceNativeManager
             else
                 Singleton<AppMgr>.Instance.Account.CurrentLeagueEnemyClub (teamIdx).playerStorage [slot].CurrentSeasonStat.lose++;
             
-            // These are assigned, not added, so the player's season kill, death and assist values
-            // hold only this round's numbers, while club totals below accumulate them.
-            Singleton<AppMgr>.Instance.Account.CurrentLeagueEnemyClub (teamIdx).playerStorage [slot].CurrentSeasonStat.seasonKill = j [i] ["stats"] ["kills"].AsShort;
-            Singleton<AppMgr>.Instance.Account.CurrentLeagueEnemyClub (teamIdx).playerStorage [slot].CurrentSeasonStat.seasonDeath = j [i] ["stats"] ["deaths"].AsShort;
-            Singleton<AppMgr>.Instance.Account.CurrentLeagueEnemyClub (teamIdx).playerStorage [slot].CurrentSeasonStat.seasonAssist = j [i] ["stats"] ["assists"].AsShort;
+            // The player's season kill, death and assist values accumulate over the rounds; this
+            // round's numbers feed the match and club totals below.
+            Singleton<AppMgr>.Instance.Account.CurrentLeagueEnemyClub (teamIdx).playerStorage [slot].CurrentSeasonStat.seasonKill += j [i] ["stats"] ["kills"].AsShort;
+            Singleton<AppMgr>.Instance.Account.CurrentLeagueEnemyClub (teamIdx).playerStorage [slot].CurrentSeasonStat.seasonDeath += j [i] ["stats"] ["deaths"].AsShort;
+            Singleton<AppMgr>.Instance.Account.CurrentLeagueEnemyClub (teamIdx).playerStorage [slot].CurrentSeasonStat.seasonAssist += j [i] ["stats"] ["assists"].AsShort;
 
             if (teamTag == 0)
-                mvLeft += Singleton<AppMgr>.Instance.Account.CurrentLeagueEnemyClub (teamIdx).playerStorage [slot].CurrentSeasonStat.seasonKill;
+                mvLeft += j [i] ["stats"] ["kills"].AsShort;
             else
-                mvRight += Singleton<AppMgr>.Instance.Account.CurrentLeagueEnemyClub (teamIdx).playerStorage [slot].CurrentSeasonStat.seasonKill;
+                mvRight += j [i] ["stats"] ["kills"].AsShort;
 
-            Singleton<AppMgr>.Instance.Account.CurrentLeagueEnemyClub (teamIdx).CurSeasonStat.CurrentSeasonKills += Singleton<AppMgr>.Instance.Account.CurrentLeagueEnemyClub (teamIdx).playerStorage [slot].CurrentSeasonStat.seasonKill;
-            Singleton<AppMgr>.Instance.Account.CurrentLeagueEnemyClub (teamIdx).CurSeasonStat.CurrentSeasonDeaths += Singleton<AppMgr>.Instance.Account.CurrentLeagueEnemyClub (teamIdx).playerStorage [slot].CurrentSeasonStat.seasonDeath;
-            Singleton<AppMgr>.Instance.Account.CurrentLeagueEnemyClub (teamIdx).CurSeasonStat.CurrentSeasonAssists += Singleton<AppMgr>.Instance.Account.CurrentLeagueEnemyClub (teamIdx).playerStorage [slot].CurrentSeasonStat.seasonAssist;
+            Singleton<AppMgr>.Instance.Account.CurrentLeagueEnemyClub (teamIdx).CurSeasonStat.CurrentSeasonKills += j [i] ["stats"] ["kills"].AsShort;
+            Singleton<AppMgr>.Instance.Account.CurrentLeagueEnemyClub (teamIdx).CurSeasonStat.CurrentSeasonDeaths += j [i] ["stats"] ["deaths"].AsShort;
+            Singleton<AppMgr>.Instance.Account.CurrentLeagueEnemyClub (teamIdx).CurSeasonStat.CurrentSeasonAssists += j [i] ["stats"] ["assists"].AsShort;
             // Gold is read as short, so a participant's goldEarned above 32767 does not fit that
             // type.
             Singleton<AppMgr>.Instance.Account.TodayMatchData () [rndIdx].goldCount [teamTag] += j [i] ["stats"] ["goldEarned"].AsShort;
 
             // Strict greater-than keeps the first player with the top kill count; if nobody has a
             // kill, slot 0 of club 0 still gets the MVP.
-            if (mvpCheck < (Singleton<AppMgr>.Instance.Account.CurrentLeagueEnemyClub (teamIdx).playerStorage [slot].CurrentSeasonStat.seasonKill)) {
-                mvpCheck = Singleton<AppMgr>.Instance.Account.CurrentLeagueEnemyClub (teamIdx).playerStorage [slot].CurrentSeasonStat.seasonKill;
+            if (mvpCheck < j [i] ["stats"] ["kills"].AsShort) {
+                mvpCheck = j [i] ["stats"] ["kills"].AsShort;
                 mvpUnit = slot;
                 mvpTeam = teamIdx;
             }	
@@ -220,8 +218,8 @@ public class PlayDataReader : AdvanceNativeManager
     }
 
     /// <summary>
-    /// Rebuilds the participants list for the user's match and adds every participant's gold to the
-    /// user's league stat, not just the user team's.
+    /// Rebuilds the participants list for the user's match and adds the user team's gold to the
+    /// user's league stat.
     /// </summary>
     void ParticipantStats (JSONNode j)
     {
@@ -252,7 +250,8 @@ public class PlayDataReader : AdvanceNativeManager
             GamePlayer.Instance.GameData.participants [i].stats.largestMultiKill = j [i] ["stats"] ["largestMultiKill"].AsLong;
             GamePlayer.Instance.GameData.participants [i].stats.winner = j [i] ["stats"] ["winner"].AsBool;
             GamePlayer.Instance.GameData.participants [i].stats.goldEarned = j [i] ["stats"] ["goldEarned"].AsLong;
-            Singleton<AppMgr>.Instance.Account.CurrentLeagueStat ().CurrentSeasonGoldErn += j [i] ["stats"] ["goldEarned"].AsInt;
+            if (GamePlayer.Instance.GameData.participants [i].teamId == GamePlayer.Instance.GameDataMgr.UserTeamSlot)
+                Singleton<AppMgr>.Instance.Account.CurrentLeagueStat ().CurrentSeasonGoldErn += j [i] ["stats"] ["goldEarned"].AsInt;
 
 
             GamePlayer.Instance.GameData.participants [i].stats.totalDamageDealtToChampions = j [i] ["stats"] ["totalDamageDealtToChampions"].AsLong;
@@ -283,14 +282,14 @@ public class PlayDataReader : AdvanceNativeManager
 			GamePlayer.Instance.GameData.timeline.frames[i].timestamp = j[i]["timestamp"].AsLong;
 			if(j[i]["participantFrames"] != null)
 			{
-				// Eleven entries leave room for participant keys read as strings "0" to "10"; more
-				// than eleven frames overflow the array.
+				// Eleven entries leave room for participant keys "1" to "10" at their own index; more
+				// than ten participant frames overflow the array.
 				GamePlayer.Instance.GameData.timeline.frames[i].participantFrames = new ParticipantFrameContainer[11];
-				for(int k = 0; k < j[i]["participantFrames"].Count; k++)
+				for(int k = 1; k <= j[i]["participantFrames"].Count; k++)
 				{
 					GamePlayer.Instance.GameData.timeline.frames[i].participantFrames[k] = new ParticipantFrameContainer();
 					// Participant frames are looked up by the string key k, so keys must run from
-					// "0" without gaps up to Count-1.
+					// "1" without gaps up to Count.
 					GamePlayer.Instance.GameData.timeline.frames[i].participantFrames[k].currentGold = j[i]["participantFrames"][k.ToString()]["currentGold"].AsInt;
 					GamePlayer.Instance.GameData.timeline.frames[i].participantFrames[k].position = new PositionContainer(j[i]["participantFrames"][k.ToString()]["position"]["x"].AsInt,
 					                                                                                                     j[i]["participantFrames"][k.ToString()]["position"]["y"].AsInt);

@@ -75,6 +75,9 @@ public class SeasonResultMgr : AdvanceManager
 
         // The fragment fades are started every time the panel opens, so reopening the panel
         // replays them.
+        LeagueFragTween.ResetToBeginning();
+        CupFragTween.ResetToBeginning();
+        IntFragTween.ResetToBeginning();
         LeagueFragTween.PlayForward();
         CupFragTween.PlayForward();
         IntFragTween.PlayForward();

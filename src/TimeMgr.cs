@@ -1,5 +1,6 @@
 using UnityEngine;
 using System;
+using System.Globalization;
 using static DataMgr;
 
 /// <summary>
@@ -121,12 +122,13 @@ public class TimeMgr : AdvanceNativeManager
             {
                 mChargeType[typeIdx] = DateTime.MinValue;
             }
-            dateData = mChargeType[typeIdx].ToString();
+            dateData = mChargeType[typeIdx].ToString(CultureInfo.InvariantCulture);
         }
         else
         {
-            // Parses the text that DateTime.ToString produces elsewhere in this class.
-            mChargeType[typeIdx] = DateTime.Parse(dateData);
+            // Parses the culture-independent text that DateTime.ToString produces elsewhere in this
+            // class.
+            mChargeType[typeIdx] = DateTime.Parse(dateData, CultureInfo.InvariantCulture);
         }
     }
 
@@ -156,27 +158,27 @@ public class TimeMgr : AdvanceNativeManager
             {
                 case TIME_GOLD1CHARGE:
                     mChargeType[type] = DateTime.UtcNow.AddMinutes(int.Parse(Tables.CashShopTable["G1"]["Time"]));
-                    AppMgr.Instance.Account.CurrentClub().Gold1ChargeTime = mChargeType[type].ToString();
+                    AppMgr.Instance.Account.CurrentClub().Gold1ChargeTime = mChargeType[type].ToString(CultureInfo.InvariantCulture);
                     break;
                 case TIME_GOLD2CHARGE:
                     mChargeType[type] = DateTime.UtcNow.AddMinutes(int.Parse(Tables.CashShopTable["G2"]["Time"]));
-                    AppMgr.Instance.Account.CurrentClub().Gold2ChargeTime = mChargeType[type].ToString();
+                    AppMgr.Instance.Account.CurrentClub().Gold2ChargeTime = mChargeType[type].ToString(CultureInfo.InvariantCulture);
                     break;
                 case TIME_GOLD3CHARGE:
                     mChargeType[type] = DateTime.UtcNow.AddMinutes(int.Parse(Tables.CashShopTable["G3"]["Time"]));
-                    AppMgr.Instance.Account.CurrentClub().Gold3ChargeTime = mChargeType[type].ToString();
+                    AppMgr.Instance.Account.CurrentClub().Gold3ChargeTime = mChargeType[type].ToString(CultureInfo.InvariantCulture);
                     break;
                 case TIME_STA1CHARGE:
                     mChargeType[type] = DateTime.UtcNow.AddMinutes(int.Parse(Tables.CashShopTable["S1"]["Time"]));
-                    AppMgr.Instance.Account.CurrentClub().Sta1ChargeTime = mChargeType[type].ToString();
+                    AppMgr.Instance.Account.CurrentClub().Sta1ChargeTime = mChargeType[type].ToString(CultureInfo.InvariantCulture);
                     break;
                 case TIME_STA2CHARGE:
                     mChargeType[type] = DateTime.UtcNow.AddMinutes(int.Parse(Tables.CashShopTable["S2"]["Time"]));
-                    AppMgr.Instance.Account.CurrentClub().Sta2ChargeTime = mChargeType[type].ToString();
+                    AppMgr.Instance.Account.CurrentClub().Sta2ChargeTime = mChargeType[type].ToString(CultureInfo.InvariantCulture);
                     break;
                 case TIME_STA3CHARGE:
                     mChargeType[type] = DateTime.UtcNow.AddMinutes(int.Parse(Tables.CashShopTable["S3"]["Time"]));
-                    AppMgr.Instance.Account.CurrentClub().Sta3ChargeTime = mChargeType[type].ToString();
+                    AppMgr.Instance.Account.CurrentClub().Sta3ChargeTime = mChargeType[type].ToString(CultureInfo.InvariantCulture);
                     break;
             }
         }
@@ -187,15 +189,15 @@ public class TimeMgr : AdvanceNativeManager
         if (isInit == true)
         {
             // Copies all seven deadlines back to the club in the format InitializeTime parses.
-            AppMgr.Instance.Account.CurrentClub().LastChargeTime = mChargeType[TIME_STAMINACHARGE].ToString();
+            AppMgr.Instance.Account.CurrentClub().LastChargeTime = mChargeType[TIME_STAMINACHARGE].ToString(CultureInfo.InvariantCulture);
 
-            AppMgr.Instance.Account.CurrentClub().Gold1ChargeTime = mChargeType[TIME_GOLD1CHARGE].ToString();
-            AppMgr.Instance.Account.CurrentClub().Gold2ChargeTime = mChargeType[TIME_GOLD2CHARGE].ToString();
-            AppMgr.Instance.Account.CurrentClub().Gold3ChargeTime = mChargeType[TIME_GOLD3CHARGE].ToString();
+            AppMgr.Instance.Account.CurrentClub().Gold1ChargeTime = mChargeType[TIME_GOLD1CHARGE].ToString(CultureInfo.InvariantCulture);
+            AppMgr.Instance.Account.CurrentClub().Gold2ChargeTime = mChargeType[TIME_GOLD2CHARGE].ToString(CultureInfo.InvariantCulture);
+            AppMgr.Instance.Account.CurrentClub().Gold3ChargeTime = mChargeType[TIME_GOLD3CHARGE].ToString(CultureInfo.InvariantCulture);
 
-            AppMgr.Instance.Account.CurrentClub().Sta1ChargeTime = mChargeType[TIME_STA1CHARGE].ToString();
-            AppMgr.Instance.Account.CurrentClub().Sta2ChargeTime = mChargeType[TIME_STA2CHARGE].ToString();
-            AppMgr.Instance.Account.CurrentClub().Sta3ChargeTime = mChargeType[TIME_STA3CHARGE].ToString();
+            AppMgr.Instance.Account.CurrentClub().Sta1ChargeTime = mChargeType[TIME_STA1CHARGE].ToString(CultureInfo.InvariantCulture);
+            AppMgr.Instance.Account.CurrentClub().Sta2ChargeTime = mChargeType[TIME_STA2CHARGE].ToString(CultureInfo.InvariantCulture);
+            AppMgr.Instance.Account.CurrentClub().Sta3ChargeTime = mChargeType[TIME_STA3CHARGE].ToString(CultureInfo.InvariantCulture);
         }
     }
 

@@ -49,7 +49,7 @@ public class UILastGameReportComponent : MonoBehaviour {
 		lastSponserLabel.text = "$" + Singleton<AppMgr>.Instance.Parse.GetGoldString (Singleton<AppMgr>.Instance.Account.CurrentClub ().LastSponserIncome);
 		// Goods income for the last round is always shown as zero.
 		lastGoodsLabel.text = "$0";
-		lastVictoryLabel.text = Singleton<AppMgr>.Instance.Parse.GetGoldString (Singleton<AppMgr>.Instance.Account.CurrentClub ().LastGold);
+		lastVictoryLabel.text = "$" + Singleton<AppMgr>.Instance.Parse.GetGoldString (Singleton<AppMgr>.Instance.Account.CurrentClub ().LastGold);
 		// The total is the sum of viewer income, sponsor income and LastGold. Goods count as zero
 		// here, matching the label above.
 		lastTotalLabel.text = "$" + Singleton<AppMgr>.Instance.Parse.GetGoldString (Singleton<AppMgr>.Instance.Account.CurrentClub ().LastViewerIncome + Singleton<AppMgr>.Instance.Account.CurrentClub ().LastSponserIncome + Singleton<AppMgr>.Instance.Account.CurrentClub ().LastGold);
@@ -125,6 +125,8 @@ public class UILastGameReportComponent : MonoBehaviour {
 				
 				// killCount[0] is the red side's score and killCount[1] the blue side's.
 				go.GetComponent<UIMatchResultComponent> ().SetComponent (r_index, Singleton<AppMgr>.Instance.Account.CurrentLeagueEnemyClub (redTeamIdx).ClubAIName, Singleton<AppMgr>.Instance.Account.CurrentLeagueEnemyClub (blueTeamIdx).ClubAIName, Singleton<AppMgr>.Instance.Account.LastRoundMatchData () [r_index].killCount [0], Singleton<AppMgr>.Instance.Account.LastRoundMatchData () [r_index].killCount [1], Singleton<AppMgr>.Instance.Account.LastRoundMatchData () [r_index].WhosWinIdx);
+			} else {
+				go.SetActive (false);
 			}
 		} else {
 			go.SetActive (false);

@@ -213,6 +213,10 @@ public class UIManager : MonoBehaviour
             if (AppMgr.Instance.Account.CurrentLeague().CurrentRound == DataMgr.Tables.LeagueInfoData["L" + AppMgr.Instance.Account.CurrentLeague().LeagueGrade]["TotalGame"])
             {
                 Singleton<InhouseServer>.Instance.CurrentLeagueRankSort();
+                if (mCurMgr != null)
+                {
+                    mCurMgr.ClosePanel(true);
+                }
                 mChildMgr[SEASONRESULTMGR].OpenPanel(true);  // 시즌 종료 메시지 오픈
                 mCurMgr = mChildMgr[SEASONRESULTMGR];
 

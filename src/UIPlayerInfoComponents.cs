@@ -35,6 +35,7 @@ public class UIPlayerInfoComponents : MonoBehaviour {
 		killVal = 0;
 		deathVal = 0;
 		assistVal = 0;
+		RefreshKDA ();
 		posLabel.text = posName [posType];
 		RefreshPlayerInfo (cs, gold, lv);
 	}

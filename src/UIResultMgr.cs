@@ -262,9 +262,9 @@ public class UIResultMgr : GameUIBase {
                 AppMgr.Instance.Account.TodayMatchClub().playerStorage[playerSlot].CurrentSeasonStat.seasonKill += (short)GamePlayer.Instance.GameData.participants[i].stats.kills;
                 AppMgr.Instance.Account.TodayMatchClub().playerStorage[playerSlot].CurrentSeasonStat.seasonDeath += (short)GamePlayer.Instance.GameData.participants[i].stats.deaths;
                 AppMgr.Instance.Account.TodayMatchClub().playerStorage[playerSlot].CurrentSeasonStat.seasonAssist += (short)GamePlayer.Instance.GameData.participants[i].stats.assists;
-                AppMgr.Instance.Account.TodayMatchClub().CurSeasonStat.CurrentSeasonKills += AppMgr.Instance.Account.TodayMatchClub().playerStorage[playerSlot].CurrentSeasonStat.seasonKill;
-                AppMgr.Instance.Account.TodayMatchClub().CurSeasonStat.CurrentSeasonDeaths += AppMgr.Instance.Account.TodayMatchClub().playerStorage[playerSlot].CurrentSeasonStat.seasonDeath;
-                AppMgr.Instance.Account.TodayMatchClub().CurSeasonStat.CurrentSeasonAssists += AppMgr.Instance.Account.TodayMatchClub().playerStorage[playerSlot].CurrentSeasonStat.seasonAssist;
+                AppMgr.Instance.Account.TodayMatchClub().CurSeasonStat.CurrentSeasonKills += (short)GamePlayer.Instance.GameData.participants[i].stats.kills;
+                AppMgr.Instance.Account.TodayMatchClub().CurSeasonStat.CurrentSeasonDeaths += (short)GamePlayer.Instance.GameData.participants[i].stats.deaths;
+                AppMgr.Instance.Account.TodayMatchClub().CurSeasonStat.CurrentSeasonAssists += (short)GamePlayer.Instance.GameData.participants[i].stats.assists;
                 // RATE AVERAGE 구하기
                 short rateAverage = 5;
                 if (GamePlayer.Instance.GameData.participants[i].stats.deaths > 0)

@@ -8,11 +8,10 @@ public class UIScouterComponent : MonoBehaviour {
 
 	public void SetComponent(int idx)
     {
-        // Both labels read the "Name" column.
         titleLabel.text = DataMgr.Tables.ScoutData[idx]["Name"];
-        descLabel.text = DataMgr.Tables.ScoutData[idx]["Name"];
+        descLabel.text = DataMgr.Tables.ScoutData[idx]["Text"];
         // "{0:n0}" adds group separators and no decimals, e.g. 12500 shows as "12,500".
-        costLabel.text = string.Format("{0:n0}",DataMgr.Tables.ScoutData[idx]["Cost"]);
+        costLabel.text = string.Format("{0:n0}",int.Parse(DataMgr.Tables.ScoutData[idx]["Cost"]));
     }
 
 }

@@ -76,7 +76,7 @@ public class UISideDataMgr : GameUIBase
 	}
 	public void BlueTeamKillDragon()
 	{
-		for(int i = 0 ; i < redSide.Length ; i++)
+		for(int i = 0 ; i < blueSide.Length ; i++)
 		{
 			blueSide[i].ActiveBaronAndDragon();
 		}
@@ -90,7 +90,7 @@ public class UISideDataMgr : GameUIBase
 	}
 	public void BlueTeamKillBaron()
 	{
-		for(int i = 0 ; i < redSide.Length ; i++)
+		for(int i = 0 ; i < blueSide.Length ; i++)
 		{
 			blueSide[i].ActiveBaronAndDragon();
 		}

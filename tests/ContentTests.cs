@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Reflection;
@@ -82,6 +83,16 @@ public class ContentTests
         string shown = Play.Do("show UIItemComponent");
         Assert.Contains("UIItemComponent[0].costLabel: WATCH NOW", shown);
         Assert.Contains("UIItemComponent[1].costLabel: 0H 9M remaining.", shown);
+
+        // The cooldowns are saved in a form that reads back under another culture.
+        CultureInfo was = CultureInfo.CurrentCulture;
+        CultureInfo.CurrentCulture = new CultureInfo("de-DE");
+        UnityEngine.Host.Quit();
+        CultureInfo.CurrentCulture = new CultureInfo("en-US");
+        Play.Boot(Environment.GetEnvironmentVariable("GAME_SAVE"));
+        Play.Do("tap LoginMgr.LocalLoginEvent", "frames 5");
+        CultureInfo.CurrentCulture = was;
+        Assert.Equal(cooldown, Play.Club.Gold1ChargeTime);
     }
 
     [Fact]
@@ -107,6 +118,9 @@ public class ContentTests
         Play.Account.CurrentLeagueStat().CurrentSeasonWin = 40;
         foreach (AIClubContainer c in Play.Account.CurrentLeague().LeagueEnemyClubs.Take(above)) c.CurSeasonStat.CurrentSeasonWin = 50;
         Play.Match();
+        // Home from another screen over the finished season closes that screen for the season result.
+        Play.Do("tap UIManager.MenuBtnEvents 6", "frames 2", "tap UIManager.MenuBtnEvents 5", "frames 2");
+        Assert.False(UIManager.Instance.LeagueMgr().ThisPanel.activeSelf);
         string shown = Play.Do("show SeasonResultMgr");
         Assert.Contains("mRankLabel: " + (above + 1), shown);
         Assert.Contains("mLeagueWinCountLabel: " + titles, shown);

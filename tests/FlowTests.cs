@@ -34,7 +34,7 @@ public class FlowTests
         Console.SetOut(log);
         try { Play.Boot(data: data); }
         finally { Console.SetOut(stdout); }
-        Assert.Contains("404 Not Found: http://patch.example/files/PDat_And.ab", log.ToString());
+        Assert.Contains("404 Not Found: https://patch.example/files/PDat_And.ab", log.ToString());
         Assert.False(App.BundleMgr.IsBundleLoaded("PDat"));
         Assert.Equal(DataType.UIState.Patch, App.UIState);
         Assert.DoesNotContain("SUCCESS", Play.Do("show AppCheckBarMgr"));
@@ -106,6 +106,15 @@ public class FlowTests
         Has(Play.Do("show"), "UITodayMatchComponents.leagueTypeLabel: Amateur League", "UITodayMatchComponents.roundLabel: 1 ROUND",
             ".NickLabel: " + Play.Account.TodayMatchClub().ClubAIName, ".nick: " + Play.Account.CurrentPlayerInStorage(0).Nickname);
         Has(Play.Do("tap TopBtnMgr.PushBtns 1", "show"), "UILastGameReportComponent.roundLabel: ROUND0");
+
+        // Today's sides show their places in the table: the rival first, the user third.
+        AIClubContainer rival = Play.Account.TodayMatchClub();
+        rival.CurSeasonStat.CurrentSeasonWin = 3;
+        league.LeagueEnemyClubs.First(c => c != rival).CurSeasonStat.CurrentSeasonWin = 2;
+        Play.Account.CurrentLeagueStat().CurrentSeasonWin = 1;
+        string sides = Play.Do("tap UIManager.MenuBtnEvents 5", "frames 2", "show UITodayMatchSideComponent");
+        int user = sides.Contains("[0].NickLabel: Alice") ? 0 : 1;
+        Has(sides, "[" + user + "].SideRankLabel: 3", "[" + (1 - user) + "].SideRankLabel: 1");
     }
 
     [Fact]

@@ -220,6 +220,7 @@ public class RuleTests
         Assert.Throws<FormatException>(() => p.GetGoldString("12a"));
         Assert.Equal(new[] { "TOP", "A", "" }, new[] { p.GetRoleNameFromRoleIdx(1, false), p.GetRoleNameFromRoleIdx(4, true), p.GetRoleNameFromRoleIdx(9, false) });
         Assert.Equal(12, p.GetWinPoints(4));
+        Assert.Equal(139f / 255f, p.GetRoleColor(1).g, 4);
         CultureInfo.CurrentCulture = was;
     }
 
@@ -230,8 +231,8 @@ public class RuleTests
         string[][] lanes = { new[] { "TOP", "SOLO" }, new[] { "JUNGLE", "NONE" }, new[] { "MIDDLE", "SOLO" }, new[] { "MID", "SOLO" }, new[] { null, "DUO_CARRY" }, new[] { "BOTTOM", "DUO_SUPPORT" }, new[] { "BOTTOM", "DUO" } };
         Assert.Equal(new[] { 0, 1, 2, 2, 3, 4, 0 }, lanes.Select(l => (int)Call(r, "GetParticipantSlot", l[0], l[1])));
         int[] ids = Enumerable.Range(1, 10).ToArray();
-        Assert.Equal(ids.Select(i => i > 5 ? 0 : 1), ids.Select(i => (int)Call(r, "CheckTeam", i)));
         GameDataMgr g = new GameDataMgr();
+        Assert.Equal(ids.Select(i => i > 5 ? 1 : 0), ids.Select(i => (int)Call(r, "CheckTeam", i)));
         Assert.Equal(ids.Select(i => i > 5 ? 1 : 0), ids.Select(g.TeamCheck));
         Assert.Equal(new[] { 0, 1 }, new[] { g.TeamCheck(100), g.TeamCheck(200) });
     }

@@ -1,7 +1,9 @@
 // Jobs 6-10: a league match, league screen and player ranks, schedule board, management, player info popup.
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Text.Json;
 using System.Text.RegularExpressions;
 using UnityEngine;
 using Xunit;
@@ -33,6 +35,8 @@ public class ScreenTests
         Play.Home();
         AIClubContainer rival = Play.Account.TodayMatchClub();
         Play.UserBlue();
+        // A far stronger rival: the user loses, and the record's winner, team 200, is the user's blue side.
+        rival.playerStorage.ForEach(p => p.level = 40);
         Has(Play.Do("tap PlayMgr.PlayRound", "frames 60", "show GameUITopComponents"), "[0].teamUserNameLabel: " + rival.ClubAIName,
             "[1].teamNameLabel: " + App.Parse.GetClubNameFromidx(100), "[1].teamUserNameLabel: Alice");
         Assert.Equal(19, Play.Club.Stamina);
@@ -40,10 +44,30 @@ public class ScreenTests
         int[] n = new[] { "TOWER_BUILDING", "DRAGON", "BARON_NASHOR", "CHAMPION_KILL" }.Select(w => Regex.Matches(json, "\"" + w + "\"").Count).ToArray();
         bool win = App.RoundMgr.RoundName().StartsWith("1win_");
         Assert.Equal(win, App.RoundMgr.IsRoundWin());
-        for (int i = 0; i < 3; i++) Play.Do("tap UIOptionDataMgr.ChangeGameSpeed");
+        // The season stat takes the user team's own inhibitors and gold.
+        JsonElement record = JsonDocument.Parse(json).RootElement;
+        Func<JsonElement, string, int> num = (e, k) => e.TryGetProperty(k, out JsonElement v) ? v.GetInt32() : 0;
+        JsonElement[] players = record.GetProperty("participants").EnumerateArray().ToArray();
+        LeagueStatContainer stat = Play.Account.CurrentLeagueStat();
+        Assert.Equal(new[] { num(record.GetProperty("teams")[1], "inhibitorKills"), players.Skip(5).Sum(p => num(p.GetProperty("stats"), "goldEarned")) },
+            new[] { stat.CurrentSeasonInhibitor, stat.CurrentSeasonGoldErn });
 
+        // The replay starts at x1, half the timeline's unit speed, and the first tap doubles it; a frame with no events is passed over.
         MessageMgr msg = GamePlayer.Instance.MesMgr;
         UITimerMgr timer = GamePlayer.Instance.InGameUIMgr.TimerMgr;
+        List<FrameContainer> frames = GamePlayer.Instance.GameData.timeline.frames;
+        frames.Insert(1, new FrameContainer { events = new List<EventContainer>(), participantFrames = frames[0].participantFrames });
+        double t0 = timer.temptime;
+        Assert.Contains("timesLabel: x1", Play.Do("frames 50", "show UIOptionDataMgr"));
+        double t1 = timer.temptime;
+        Play.Do("tap UIOptionDataMgr.ChangeGameSpeed", "frames 50");
+        Assert.Equal(new[] { 5.0, 10.0 }, new[] { t1 - t0, timer.temptime - t1 });
+        // A champion killed by a tower (killer 0) is a death, on the victim's card below, and no team's kill.
+        int kills = Sum(Play.Do("show GameUITopComponents"), "teamKillCntLabel");
+        GamePlayer.Instance.SetKill(30, new PositionContainer(), 2, 0, null);
+        Assert.Equal(kills, Sum(Play.Do("show GameUITopComponents"), "teamKillCntLabel"));
+        for (int i = 0; i < 2; i++) Play.Do("tap UIOptionDataMgr.ChangeGameSpeed");
+
         GameObject result = GamePlayer.Instance.InGameUIMgr.ResultMgr.ThisPanel;
         Func<string> hunts = () => msg.dragonHuntLabel.text + msg.baronHuntLabel.text;
         string seen = hunts();
@@ -63,8 +87,12 @@ public class ScreenTests
         string shown = Play.Do("show UIResultMgr", "show UIMatchBreakDownComponent");
         Assert.Equal(n, new[] { Sum(shown, "destroyLabel"), Sum(shown, "huntDragonLabel"), Sum(shown, "huntGiantLabel"), int.Parse(Values(shown, "redLabel")[0]) + int.Parse(Values(shown, "blueLabel")[0]) });
 
+        // Each card counts its own player's kills, deaths and assists.
+        int[][] counts = players.Select(p => new[] { "kills", "deaths", "assists" }.Select(k => num(p.GetProperty("stats"), k)).ToArray()).ToArray();
+        counts[1][1]++;
+        Assert.Equal(counts.Select(c => string.Join("/", c)), Values(Play.Do("show UIPlayerInfoComponents"), "kdaLabel"));
+
         PlayerClubContainer club = Play.Club;
-        LeagueStatContainer stat = Play.Account.CurrentLeagueStat();
         Assert.Equal(new[] { 1, win ? 1 : 0, win ? 0 : 1 }, new int[] { club.curLeague.CurrentRound, stat.CurrentSeasonWin, stat.CurrentSeasonLose });
         Assert.Equal(DataMgr.Tables.LeagueRwdInfoData["L1"][win ? "Rwd1Gold" : "Rwd2Gold"], club.LastGold);
         Assert.Contains(club.Gold - club.LastViewerIncome - club.LastGold - club.LastSponserIncome, new[] { 0, DataMgr.Tables.LeagueRwdInfoData["L1"]["MvpGold"] });
@@ -91,6 +119,13 @@ public class ScreenTests
         PlayerSeasonDataContainer[] starters = Play.Club.startingMemberListIdxs.Select(s => Play.Club.playerStorage[s].CurrentSeasonStat).ToArray();
         Assert.Equal(new[] { starters.Sum(s => s.seasonKill), starters.Sum(s => s.seasonDeath), starters.Sum(s => s.seasonAssist) },
             new int[] { stat.CurrentSeasonKills, stat.CurrentSeasonDeaths, stat.CurrentSeasonAssists });
+        // A rival's totals sum its players' over its matches against the user and the AI.
+        Assert.All(Play.Account.CurrentLeague().LeagueEnemyClubs, c => Assert.Equal(c.playerStorage.Sum(p => p.CurrentSeasonStat.seasonKill), c.CurSeasonStat.CurrentSeasonKills));
+        // KDA over games played: (7 + 0) / 2 / 2.
+        foreach (LeagueStatContainer s in new[] { stat, Play.Account.CurrentLeague().LeagueEnemyClubs[0].CurSeasonStat })
+        {
+            s.CurrentSeasonKills = 7; s.CurrentSeasonAssists = 0; s.CurrentSeasonDeaths = 2;
+        }
         string shown = Play.Do("tap UIManager.MenuBtnEvents 6", "frames 2", "show UILeagueInfoComponent", "show UILeagueRankComponent");
         LeagueContainer league = Play.Account.CurrentLeague();
         Assert.Contains("leagueNameLabel: Amateur League", shown);
@@ -101,6 +136,8 @@ public class ScreenTests
         Assert.Equal(points.OrderByDescending(p => p), points);
         Assert.Equal(new[] { 6, 6, 6 }, new[] { Sum(shown, "teamWinLabel"), Sum(shown, "teamLoseLabel"), Sum(shown, "teamMvpLabel") });
         Assert.Equal(Array.IndexOf(names, "Alice"), stat.CurrentSeasonRank);
+        string[] kdas = Values(shown, "teamKdaLabel");
+        Assert.Equal(new[] { "1.75", "1.75" }, new[] { kdas[Array.IndexOf(names, "Alice")], kdas[Array.IndexOf(names, league.LeagueEnemyClubs[0].ClubAIName)] });
 
         string ranks = Play.Do("tap LeagueMgr.OpenSubMenu 1", "frames 2", "show UIMemberComponents");
         int[] mvps = Values(ranks, "valLabel").Select(int.Parse).ToArray();

@@ -38,9 +38,9 @@ public class UtilityTests
         Assert.Equal("a9993e364706816aba3e25717850c26c9cd0d89d", DataSecurity.GetSha1("abc"));
 
         Assert.Equal("WzHy", EncodingClass.Base64Decoding(EncodingClass.Base64Encoding("WzHy")));
-        Assert.Equal("abc=", EncodingClass.Base64Decoding(EncodingClass.Base64Encoding("abc")));
+        Assert.Equal("abc", EncodingClass.Base64Decoding(EncodingClass.Base64Encoding("abc")));
+        Assert.Equal("a b", EncodingClass.Base64Decoding(EncodingClass.Base64Encoding("a b")));
         Assert.Equal("V3pIeQ==", EncodingClass.Base64Encoding("WzHy"));
-        Assert.Equal("", EncodingClass.Base64Encoding("a b"));
     }
 
     [Fact]
@@ -68,10 +68,10 @@ public class UtilityTests
         Assert.Equal(0.3f, half.b, 4);
 
         LocalTimer timer = new LocalTimer();
-        timer.Initialization(DateTime.Now.AddMinutes(-90).AddSeconds(-5).Ticks);
-        Assert.Equal(1, timer.GetHourInterval());
+        timer.Initialization(DateTime.Now.AddDays(-2).AddMinutes(-90).AddSeconds(-5).Ticks);
+        Assert.Equal(49, timer.GetHourInterval());
         Assert.Equal(30, timer.GetMinInterval());
-        Assert.True(timer.GetTicksInterval() > TimeSpan.FromMinutes(90).Ticks);
+        Assert.True(timer.GetTicksInterval() > TimeSpan.FromMinutes(2970).Ticks);
     }
 
     [Fact]

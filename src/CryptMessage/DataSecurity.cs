@@ -74,12 +74,13 @@ namespace CryptMessage
 
             for (int i = 0; i < index.Length; i++)
             {
-                src[i] = Convert.ToByte(index[i]);
+                src[i] = (byte)index[i];
             }
 
             SHA1 newShaObject = new SHA1CryptoServiceProvider();
 
             byte[] hashData = newShaObject.ComputeHash(Encoding.ASCII.GetBytes(index));
+            newShaObject.Dispose();
             StringBuilder returnValue = new StringBuilder();
             foreach (byte tmpByte in hashData)
             {

@@ -7,7 +7,7 @@ namespace CryptMessage
     {
         public static string Base64Encoding(string text, Encoding oEncoding = null)
         {
-            if (string.IsNullOrEmpty(text) || text.Contains(" "))
+            if (string.IsNullOrEmpty(text))
             {
                 return string.Empty;
             }
@@ -20,7 +20,7 @@ namespace CryptMessage
             {
                 text2 = text2.PadRight(text2.Length + 4 - text2.Length % 4, '=');
             }
-            return System.Convert.ToBase64String(oEncoding.GetBytes(text2));
+            return System.Convert.ToBase64String(oEncoding.GetBytes(text));
         }
 
         public static string Base64Decoding(string text, Encoding oEncoding = null)
