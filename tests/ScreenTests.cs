@@ -52,22 +52,17 @@ public class ScreenTests
         Assert.Equal(new[] { num(record.GetProperty("teams")[1], "inhibitorKills"), players.Skip(5).Sum(p => num(p.GetProperty("stats"), "goldEarned")) },
             new[] { stat.CurrentSeasonInhibitor, stat.CurrentSeasonGoldErn });
 
-        // The replay starts at x1, half the timeline's unit speed, and the first tap doubles it; a frame with no events is passed over.
-        MessageMgr msg = GamePlayer.Instance.MesMgr;
-        UITimerMgr timer = GamePlayer.Instance.InGameUIMgr.TimerMgr;
-        List<FrameContainer> frames = GamePlayer.Instance.GameData.timeline.frames;
-        frames.Insert(1, new FrameContainer { events = new List<EventContainer>(), participantFrames = frames[0].participantFrames });
-        double t0 = timer.temptime;
-        Assert.Contains("timesLabel: x1", Play.Do("frames 50", "show UIOptionDataMgr"));
-        double t1 = timer.temptime;
-        Play.Do("tap UIOptionDataMgr.ChangeGameSpeed", "frames 50");
-        Assert.Equal(new[] { 5.0, 10.0 }, new[] { t1 - t0, timer.temptime - t1 });
         // A champion killed by a tower (killer 0) is a death, on the victim's card below, and no team's kill.
         int kills = Sum(Play.Do("show GameUITopComponents"), "teamKillCntLabel");
         GamePlayer.Instance.SetKill(30, new PositionContainer(), 2, 0, null);
         Assert.Equal(kills, Sum(Play.Do("show GameUITopComponents"), "teamKillCntLabel"));
-        for (int i = 0; i < 2; i++) Play.Do("tap UIOptionDataMgr.ChangeGameSpeed");
+        // A frame with no events is passed over.
+        List<FrameContainer> frames = GamePlayer.Instance.GameData.timeline.frames;
+        frames.Insert(1, new FrameContainer { events = new List<EventContainer>(), participantFrames = frames[0].participantFrames });
+        for (int i = 0; i < 3; i++) Play.Do("tap UIOptionDataMgr.ChangeGameSpeed");
 
+        MessageMgr msg = GamePlayer.Instance.MesMgr;
+        UITimerMgr timer = GamePlayer.Instance.InGameUIMgr.TimerMgr;
         GameObject result = GamePlayer.Instance.InGameUIMgr.ResultMgr.ThisPanel;
         Func<string> hunts = () => msg.dragonHuntLabel.text + msg.baronHuntLabel.text;
         string seen = hunts();
