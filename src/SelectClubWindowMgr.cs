@@ -95,7 +95,8 @@ public class SelectClubWindowMgr : AdvanceManager
                 break;
             }
         }
-        // The last league in the table has no key past its range, so its leftover slots are hidden here.
+        // The last league in the table has no key past its range, so its leftover slots are
+        // hidden here.
         SelectClubComponents.NonActiveNonSprite(seq);
 
         SelectClubComponents.IconGrids.repositionNow = true;
