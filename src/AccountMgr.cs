@@ -223,7 +223,7 @@ public class AccountMgr : AdvanceNativeManager
     {
         int retVal = 0;
 
-        // Example: league grade 3 gives a bonus of 0.3, so val1 is 7500.
+        // Example: league grade 3 gives a bonus of 0.3, so leagueRating is 7500.
         float leagueBonus = CurrentClub().curLeague.LeagueGrade*0.1f;
         float playerBonus = 0;
         for (int i = 0; i < CurrentClub().startingMemberListIdxs.Length; i++)
@@ -234,29 +234,29 @@ public class AccountMgr : AdvanceNativeManager
         playerBonus *= 0.002f;
 
 
-        int val1 = (int)(25000*leagueBonus);
+        int leagueRating = (int)(25000*leagueBonus);
 
-        int val2 = 0 ;
+        int enemyRankRating = 0 ;
         // Opponent rank adds 1000 per rank point; a rank of 0 or less adds nothing.
         if (TodayMatchClub().CurSeasonStat.CurrentSeasonRank > 0)
         {
-            val2 = (int)(10000*(TodayMatchClub().CurSeasonStat.CurrentSeasonRank * 0.1f));
+            enemyRankRating = (int)(10000*(TodayMatchClub().CurSeasonStat.CurrentSeasonRank * 0.1f));
         }
 
-        int val3 = 0 ;
+        int myRankRating = 0 ;
         if (CurrentClubLeagueRank() > 0)
         {
-            val3 = (int)(10000*(CurrentClubLeagueRank()*0.1f));
+            myRankRating = (int)(10000*(CurrentClubLeagueRank()*0.1f));
         }
 
-        int popVal1 = (int)(20000 * playerBonus);
-        int popVal2 = (int)(40000 * playerBonus);
+        int popMin = (int)(20000 * playerBonus);
+        int popMax = (int)(40000 * playerBonus);
 
-        // Random.Range with ints leaves out the upper bound, and it returns popVal1 when both
+        // Random.Range with ints leaves out the upper bound, and it returns popMin when both
         // bounds are equal (zero popularity).
-        int randomPop = UnityEngine.Random.Range(popVal1, popVal2);
+        int randomPop = UnityEngine.Random.Range(popMin, popMax);
 
-        retVal = val1 + val2 + val3 + randomPop;
+        retVal = leagueRating + enemyRankRating + myRankRating + randomPop;
 
         return retVal;
     }

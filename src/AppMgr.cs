@@ -120,7 +120,7 @@ public class AppMgr : Singleton<AppMgr>
         }
     }
 
-    void OnApplicationFocus( bool f )
+    void OnApplicationFocus( bool hasFocus )
     {
         if( mUIState>= DataType.UIState.Main && IsHomeInitDone ) {
            // Saves the charge time on focus changes in both directions, once the main UI is up.
@@ -129,10 +129,10 @@ public class AppMgr : Singleton<AppMgr>
     }
 
 
-    void OnApplicationPause( bool appActive)
+    void OnApplicationPause( bool isPaused)
     {
         // Unity passes true here when the app is being paused, which is when data is saved.
-        if (appActive)
+        if (isPaused)
         {
             AppPauseReaction();
         }

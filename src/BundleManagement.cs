@@ -34,20 +34,20 @@ public class BundleManagement
         return bundles[bundleName].GetBundle().LoadAsset(assetName);
     }
 
-    public AssetBundle GetAssetBundle(string assetName)
+    public AssetBundle GetAssetBundle(string bundleName)
     {
-        if (!IsBundleLoaded(assetName))
+        if (!IsBundleLoaded(bundleName))
             return null;
 
-        return bundles[assetName].GetBundle();
+        return bundles[bundleName].GetBundle();
     }
 
-    public BundleObject GetAssetObject(string assetName)
+    public BundleObject GetAssetObject(string bundleName)
     {
-        if (!IsBundleLoaded(assetName))
+        if (!IsBundleLoaded(bundleName))
             return null;
 
-        return bundles[assetName];
+        return bundles[bundleName];
     }
 
 	public  void SetBundleAtAsset(AssetBundle ab, string bundleName)

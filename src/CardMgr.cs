@@ -18,17 +18,17 @@ public class CardMgr : AdvanceNativeManager
     {
         PlayerContainer tempPlayerCard = new PlayerContainer();
 
-        short param = (short)(DataMgr.Tables.PlayerCardData[cardIdx].CSValue + (lv * (DataMgr.Tables.PlayerCardData[cardIdx].CSValue * 0.32f)) + (grade * 0.61f));
-        short param1 = (short)(DataMgr.Tables.PlayerCardData[cardIdx].PositioningValue + (lv * (DataMgr.Tables.PlayerCardData[cardIdx].PositioningValue * 0.16f)) + (grade * 0.43f));
-        short param2 = (short)(DataMgr.Tables.PlayerCardData[cardIdx].ReactionVelocityValue + (lv * (DataMgr.Tables.PlayerCardData[cardIdx].ReactionVelocityValue * 0.08f)) + (grade * 0.28f));
-        short param3 = (short)(DataMgr.Tables.PlayerCardData[cardIdx].MentalValue + (lv * (DataMgr.Tables.PlayerCardData[cardIdx].MentalValue * 0.04f)) + (grade * 0.16f));
-        short param4 = (short)(DataMgr.Tables.PlayerCardData[cardIdx].HealthValue + (lv * (DataMgr.Tables.PlayerCardData[cardIdx].HealthValue * 0.02f)) + (grade * 0.1f));
+        short csValue = (short)(DataMgr.Tables.PlayerCardData[cardIdx].CSValue + (lv * (DataMgr.Tables.PlayerCardData[cardIdx].CSValue * 0.32f)) + (grade * 0.61f));
+        short positioningValue = (short)(DataMgr.Tables.PlayerCardData[cardIdx].PositioningValue + (lv * (DataMgr.Tables.PlayerCardData[cardIdx].PositioningValue * 0.16f)) + (grade * 0.43f));
+        short reactionVelocityValue = (short)(DataMgr.Tables.PlayerCardData[cardIdx].ReactionVelocityValue + (lv * (DataMgr.Tables.PlayerCardData[cardIdx].ReactionVelocityValue * 0.08f)) + (grade * 0.28f));
+        short mentalValue = (short)(DataMgr.Tables.PlayerCardData[cardIdx].MentalValue + (lv * (DataMgr.Tables.PlayerCardData[cardIdx].MentalValue * 0.04f)) + (grade * 0.16f));
+        short healthValue = (short)(DataMgr.Tables.PlayerCardData[cardIdx].HealthValue + (lv * (DataMgr.Tables.PlayerCardData[cardIdx].HealthValue * 0.02f)) + (grade * 0.1f));
 
-        tempPlayerCard.CSValue = param;
-        tempPlayerCard.PositioningValue = param1;
-        tempPlayerCard.ReactionVelocityValue = param2;
-        tempPlayerCard.MentalValue = param3;
-        tempPlayerCard.HealthValue = param4;
+        tempPlayerCard.CSValue = csValue;
+        tempPlayerCard.PositioningValue = positioningValue;
+        tempPlayerCard.ReactionVelocityValue = reactionVelocityValue;
+        tempPlayerCard.MentalValue = mentalValue;
+        tempPlayerCard.HealthValue = healthValue;
 
         // Popularity is copied without level or grade scaling.
         tempPlayerCard.PopValue = DataMgr.Tables.PlayerCardData[cardIdx].PopValue;

@@ -98,15 +98,15 @@ public class DataMgr
             if (string.IsNullOrEmpty(allLines[i])) continue;
 
             PlayerContainer pc = new PlayerContainer();
-            string[] lines = TableGenerator.SplitCsvLine(allLines[i]);
-            for(int j = 0; j < lines.Length; j++)
+            string[] cells = TableGenerator.SplitCsvLine(allLines[i]);
+            for(int j = 0; j < cells.Length; j++)
             {
                 // Column 0 holds the card id, which becomes the dictionary key rather than a
                 // field.
                 if(j==0) continue;
-                ParsePlayerContainer(ref pc, headers[j], lines[j]);
+                ParsePlayerContainer(ref pc, headers[j], cells[j]);
             }
-            string id = lines[0];
+            string id = cells[0];
             // Dictionary.Add throws ArgumentException when an id repeats.
             Tables.PlayerCardData.Add(id, pc);
         }
@@ -121,19 +121,19 @@ public class DataMgr
             if (string.IsNullOrEmpty(allLines[i])) continue;
 
             PlayerContainer pc = new PlayerContainer();
-            string[] lines = TableGenerator.SplitCsvLine(allLines[i]);
-            for(int j = 0; j < lines.Length; j++)
+            string[] cells = TableGenerator.SplitCsvLine(allLines[i]);
+            for(int j = 0; j < cells.Length; j++)
             {
                 if(j == 0) continue;
-                ParsePlayerContainer(ref pc, headers[j], lines[j]);
+                ParsePlayerContainer(ref pc, headers[j], cells[j]);
             }
 
-            string id = lines[0];
+            string id = cells[0];
 
             // The first character of the id picks the branch. For example, "2015" takes branch
             // "2". Ids starting with anything other than 1 to 4 are silently dropped, and an empty
             // id cell makes Substring throw.
-            string sClubIdx = lines[0].Substring(0, 1);
+            string sClubIdx = cells[0].Substring(0, 1);
             switch (sClubIdx)
             {
                 case "1":

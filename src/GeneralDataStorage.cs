@@ -16,12 +16,12 @@ public class GeneralDataStorage
 	*/
     public T LoadListData<T>(string key) where T : new()
     {
-        var bb = DBMgr.UnityLocalDataStorage.GetString(key);
-        if (!(String.IsNullOrEmpty(bb)))
+        var savedText = DBMgr.UnityLocalDataStorage.GetString(key);
+        if (!(String.IsNullOrEmpty(savedText)))
         {
             var bytes = new List<byte>();
 
-            String[] tmpArray = bb.Split(',');
+            String[] tmpArray = savedText.Split(',');
 
             foreach (String tmpByteStr in tmpArray)
             {

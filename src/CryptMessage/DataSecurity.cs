@@ -19,18 +19,18 @@ namespace CryptMessage
          *   입력된 문자열을 MD5로 변환하여 리턴한다.
          *</summary>
          */
-        public static string GetMD5(string index)
+        public static string GetMD5(string text)
         {
-            return ReturnMD5(index);
+            return ReturnMD5(text);
         }
 
         /* <summary>
          *   입력된 문자열을 Sha1로 변환하여 리턴한다.
          *</summary>
          */
-        public static string GetSha1(string index)
+        public static string GetSha1(string text)
         {
-            return ReturnSha1(index);
+            return ReturnSha1(text);
         }
 
         /* <summary>
@@ -53,9 +53,9 @@ namespace CryptMessage
          *   입력된 문자열을 MD5로 변환하여 리턴한다.
          *</summary>
          */
-        static string ReturnMD5(string index)
+        static string ReturnMD5(string text)
         {
-            byte[] temp = Encoding.UTF8.GetBytes(index);
+            byte[] temp = Encoding.UTF8.GetBytes(text);
             byte[] hashData = new MD5CryptoServiceProvider().ComputeHash(temp);
             StringBuilder returnValue = new StringBuilder();
             for (int i = 0; i < hashData.Length; i++)
@@ -65,21 +65,21 @@ namespace CryptMessage
             return returnValue.ToString();
         }
 
-        static string ReturnSha1(string index)
+        static string ReturnSha1(string text)
         {
             byte[] src;
 
 
-            src = new byte[index.Length];
+            src = new byte[text.Length];
 
-            for (int i = 0; i < index.Length; i++)
+            for (int i = 0; i < text.Length; i++)
             {
-                src[i] = (byte)index[i];
+                src[i] = (byte)text[i];
             }
 
             SHA1 newShaObject = new SHA1CryptoServiceProvider();
 
-            byte[] hashData = newShaObject.ComputeHash(Encoding.ASCII.GetBytes(index));
+            byte[] hashData = newShaObject.ComputeHash(Encoding.ASCII.GetBytes(text));
             newShaObject.Dispose();
             StringBuilder returnValue = new StringBuilder();
             foreach (byte tmpByte in hashData)

@@ -15,10 +15,10 @@ namespace CryptMessage
             {
                 oEncoding = Encoding.UTF8;
             }
-            string text2 = text.Trim().Replace(" ", "+");
-            if (text2.Length % 4 > 0)
+            string normalizedText = text.Trim().Replace(" ", "+");
+            if (normalizedText.Length % 4 > 0)
             {
-                text2 = text2.PadRight(text2.Length + 4 - text2.Length % 4, '=');
+                normalizedText = normalizedText.PadRight(normalizedText.Length + 4 - normalizedText.Length % 4, '=');
             }
             return System.Convert.ToBase64String(oEncoding.GetBytes(text));
         }
@@ -33,8 +33,8 @@ namespace CryptMessage
             {
                 oEncoding = Encoding.UTF8;
             }
-            byte[] array = System.Convert.FromBase64String(text);
-            return oEncoding.GetString(array);
+            byte[] bytes = System.Convert.FromBase64String(text);
+            return oEncoding.GetString(bytes);
         }
     }
 }
