@@ -2,7 +2,7 @@ using UnityEngine;
 using System.Collections.Generic;
 
 /// <summary>
-/// Opens card packs of one type at a time. mState is the pack type (0 is the tutorial pack, 1 to 5
+/// Opens card packs of one type at a time. mCardType is the pack type (0 is the tutorial pack, 1 to 5
 /// the other decks) and indexes both the club's Decks counts and the deck tables.
 /// </summary>
 public class CardOpenMgr : AdvanceManager
@@ -24,7 +24,7 @@ public class CardOpenMgr : AdvanceManager
 	public bool IsOverLap = false;
 	public string LastOpenCardIdx = string.Empty;
 
-	private int mState;
+	private int mCardType;
 	
 	private int min;
 	private int max;
@@ -87,7 +87,7 @@ public class CardOpenMgr : AdvanceManager
 		// The wrap content is indexed from -(count-1) up to 0, so realIdx is never positive;
 		// InitPackageList takes Mathf.Abs to turn it back into a table row. With 10 deck rows,
 		// minIndex is -9 and rows 0..9 are reachable.
-		mPackagePlayerWrap.minIndex = (DeckCount(mState) - 1) * -1;
+		mPackagePlayerWrap.minIndex = (DeckCount(mCardType) - 1) * -1;
 		mPackagePlayerWrap.maxIndex = 0;
 
 		mPackagePlayerWrap.enabled = true;
@@ -121,17 +121,17 @@ public class CardOpenMgr : AdvanceManager
 			CardEffecter.Init();
 			CardEffecter.Ready();
 
-			mState = type;
-			RefreshCount(mState);
+			mCardType = type;
+			RefreshCount(mCardType);
 
 			CardEffecter.Init();
 
 			OpenPanel(true);
 
 			min = 0;
-			max = DeckCount(mState);
+			max = DeckCount(mCardType);
 
-			if(mState == 0)
+			if(mCardType == 0)
 			{
 				// The tutorial pack reports readiness to the server before the panel can be used.
 				Singleton<InhouseServer>.Instance.Tutorial10CardReady();
@@ -166,7 +166,7 @@ public class CardOpenMgr : AdvanceManager
 	{
         Singleton<SoundManager>.Instance.PlayBtnSound();
 
-		if(IsTypeHas(mState))
+		if(IsTypeHas(mCardType))
 		{
             mOverLapLabel.SetActive(true);
             mOverLabAlpha.PlayReverse();
@@ -174,16 +174,16 @@ public class CardOpenMgr : AdvanceManager
 			closeBtn.SetActive(false);
 			openBtn.SetActive(false);
 
-			UseCard(mState);
-			RefreshCount(mState);
+			UseCard(mCardType);
+			RefreshCount(mCardType);
 
-			if (mState == 0)
+			if (mCardType == 0)
 			{
 				Singleton<InhouseServer>.Instance.Tutorial10CardOpen();
 			}
 			else
 			{
-				Singleton<InhouseServer>.Instance.NormalCardOpen((short)mState);
+				Singleton<InhouseServer>.Instance.NormalCardOpen((short)mCardType);
 			}
 
 
@@ -229,7 +229,7 @@ public class CardOpenMgr : AdvanceManager
 	/// </summary>
 	private void CardOpenEffectDone()
 	{
-		if(mState == 0)
+		if(mCardType == 0)
 		{
 			closeBtn.SetActive(false);
 		}
@@ -238,20 +238,20 @@ public class CardOpenMgr : AdvanceManager
 			closeBtn.SetActive(true);
 		}
 
-		if(IsTypeHas(mState))
+		if(IsTypeHas(mCardType))
 		{
 			openBtn.SetActive(true);
 		}
 		else
 		{
-			if(mState == 0)
+			if(mCardType == 0)
 				closeBtn.SetActive(true);
 		}
 	}
 
 
 	/// <summary>
-	/// cardType must be a valid index into Decks; the shown callers pass only mState or an opener
+	/// cardType must be a valid index into Decks; the callers pass only mCardType or an opener
 	/// type.
 	/// </summary>
 	private bool IsTypeHas(int cardType)
@@ -307,7 +307,7 @@ public class CardOpenMgr : AdvanceManager
 
 	private void RefreshCardComponentData(GameObject go, int idx)
 	{
-		switch(mState)
+		switch(mCardType)
 		{
 		case 0:
 			go.GetComponent<UIPickPlayerListComponent>().SetComponent(DataMgr.Tables.TutoDeckData[idx]);

@@ -8,7 +8,7 @@ public class GameDataMgr : AdvanceNativeManager
 {
     public InGameTeamDataContainer[] TeamData;
     public int MvpSlot;
-    public int UserTeamSlot;
+    public int UserTeamId;
     /// <summary>
     /// Indexed by participantId - 1, so participant ids 1..10 map to entries 0..9; the value is a
     /// position slot used to index nickNames and faceTypes.

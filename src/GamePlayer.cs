@@ -286,8 +286,8 @@ public class GamePlayer : MonoBehaviour
     public void SetDestroyNexus(int time, PositionContainer pc, string laneType, string towerType, int killerId, int[] assistingParticipantIds)
     {
         Singleton<SoundManager>.Instance.PlayExplosionSound();
-        // No BUILDING_KILL branch in the timeline calls this, so the nexus message and pin come
-        // only from other callers.
+        // No BUILDING_KILL branch in the timeline calls this, and no other code does, so the nexus
+        // message and pin are never shown.
         int teamSlot = GameDataMgr.TeamCheck(killerId);
         MesMgr.MsgDestroyNexus(time, teamSlot);
 
@@ -302,8 +302,7 @@ public class GamePlayer : MonoBehaviour
             case GameState.Pause:
                 break;
             case GameState.Result:
-                // Can be called every FixedUpdate after the last frame, so OpenPanel may be
-                // invoked repeatedly.
+                // Runs once: FixedUpdate stops advancing the timeline when the state leaves Play.
                 InGameUIMgr.ResultMgr.OpenPanel(Singleton<AppMgr>.Instance.RoundMgr.IsRoundWin());
                 break;
         }
@@ -313,7 +312,7 @@ public class GamePlayer : MonoBehaviour
     public GameTimelineMgr TimelineMgr { get { return mGTM; } private set { } }
     public GameDataMgr GameDataMgr { get { return mGDM; } private set { } }
     public MatchContainer GameData { get { return mGamePlayData[0]; } private set { } }
-    public UIMgr InGameUIMgr { get { return (UIMgr)mComponentsMgrs[0]; } private set { } }
-    public MessageMgr MesMgr { get { return (MessageMgr)mComponentsMgrs[1]; } private set { } }
-    public SimulaterMgr SimulaterMgr { get { return (SimulaterMgr)mComponentsMgrs[2]; } private set { } }
+    public UIMgr InGameUIMgr { get { return (UIMgr)mComponentsMgrs[AM_UIMGR]; } private set { } }
+    public MessageMgr MesMgr { get { return (MessageMgr)mComponentsMgrs[AM_MESMGR]; } private set { } }
+    public SimulaterMgr SimulaterMgr { get { return (SimulaterMgr)mComponentsMgrs[AM_SMIULATERMGR]; } private set { } }
 }

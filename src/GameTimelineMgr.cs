@@ -15,19 +15,19 @@ public class GameTimelineMgr : AdvanceNativeManager
 
     int currentFrame;
     int participantFrame;
-    int eventFrame;
+    int eventIdx;
     public int gameSpdSlot;
     bool isPause;
-    float frameProductCount;
+    float speedMultiplier;
 
     public override void Intialization()
     {
         // Starts at slot 0, the 0.5 multiplier that the speed label shows as x1.
-        frameProductCount = 0.5f;
+        speedMultiplier = 0.5f;
         gameSpdSlot = 0;
         currentPlayTime = 0;
         participantFrame = 0;
-        eventFrame = 0;
+        eventIdx = 0;
         currentFrame = 0;
     }
 
@@ -43,7 +43,7 @@ public class GameTimelineMgr : AdvanceNativeManager
         {
             // Frame delta in seconds times 10000 per unit of speed; at multiplier 1, 0.02 s adds
             // 200 ms of match time.
-            currentPlayTime += Time.deltaTime * 10000 * frameProductCount;
+            currentPlayTime += Time.deltaTime * 10000 * speedMultiplier;
             GamePlayer.Instance.SetTimer(currentPlayTime);
 
             // Participant stats are applied once per timeline frame, on the first update that
@@ -64,18 +64,18 @@ public class GameTimelineMgr : AdvanceNativeManager
             {
                 // At most one event fires per update, so a dense frame spreads over several
                 // updates; a frame with no events moves on at once.
-                if (currentPlayTime > GamePlayer.Instance.GameData.timeline.frames[currentFrame].events[eventFrame].timestamp)
+                if (currentPlayTime > GamePlayer.Instance.GameData.timeline.frames[currentFrame].events[eventIdx].timestamp)
                 {
                     // Messages and sounds get the minute shown on the timer, not the event
                     // timestamp.
                     currentPlayMinTime = (int)GamePlayer.Instance.InGameUIMgr.TimerMgr.minute;
-                    EventTypeAnalys(GamePlayer.Instance.GameData.timeline.frames[currentFrame].events[eventFrame]);
-                    eventFrame += 1;
+                    EventTypeAnalys(GamePlayer.Instance.GameData.timeline.frames[currentFrame].events[eventIdx]);
+                    eventIdx += 1;
                 }
 
-                if (GamePlayer.Instance.GameData.timeline.frames[currentFrame].events.Count == eventFrame)
+                if (GamePlayer.Instance.GameData.timeline.frames[currentFrame].events.Count == eventIdx)
                 {
-                    eventFrame = 0;
+                    eventIdx = 0;
                     currentFrame += 1;
                 }
             }
@@ -94,7 +94,7 @@ public class GameTimelineMgr : AdvanceNativeManager
         gameSpdSlot ++;
         if (gameSpdSlot == gameSpd.Length)
             gameSpdSlot = 0;
-        frameProductCount = gameSpd[gameSpdSlot];
+        speedMultiplier = gameSpd[gameSpdSlot];
     }
 
     public int GetPlaySpeed()

@@ -31,10 +31,10 @@ public class IndicatorMgr : AdvanceManager
         this.ClosePanel(false);
     }
 
-    private void TouchLock(bool isNow)
+    private void TouchLock(bool isLock)
     {
-        thisUIRootCam.useTouch = !isNow;
-        thisUIRootCam.useMouse = !isNow;
+        thisUIRootCam.useTouch = !isLock;
+        thisUIRootCam.useMouse = !isLock;
     }
 
     public void OpenIndicator(Vector3 pos)

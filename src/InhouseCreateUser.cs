@@ -172,15 +172,15 @@ public class InhouseCreateUser
 	{
 		// Builds one schedule entry per round; the user's club is always index 0 and plays in
 		// match 0.
-		List<ScheduleContainer> special = new List<ScheduleContainer>();
+		List<ScheduleContainer> schedule = new List<ScheduleContainer>();
 		int max = DataMgr.Tables.LeagueInfoData["L"+leagueGrade.ToString()]["TeamMax"];
-		// count is the number of clubs including the user's club; midCal is matches per round,
-		// e.g. TeamMax 9 gives 10 clubs and 5 matches.
+		// count is the number of clubs including the user's club, e.g. TeamMax 9 gives 10 clubs and
+		// 5 matches per round.
 		int count = max + 1;
-		int midCal = count/2;
+		int matchesPerRound = count/2;
 		int TotalGame =  DataMgr.Tables.LeagueInfoData["L"+leagueGrade.ToString()]["TotalGame"];
 
-		short[] newArray = new short[max];
+		short[] rivalOrder = new short[max];
 		// A random start in 1 to max offsets the rotation so each league starts with a different
 		// opponent order.
 		int random = Random.Range(1, count);
@@ -190,12 +190,12 @@ public class InhouseCreateUser
 		{
 			ScheduleContainer scheduleContainer = new ScheduleContainer();
 			scheduleContainer.round = (i+1);
-			scheduleContainer.leagueMatch = new MatchHistoryContainer[midCal];
-			for(short j=0; j<newArray.Length; j++)
+			scheduleContainer.leagueMatch = new MatchHistoryContainer[matchesPerRound];
+			for(short j=0; j<rivalOrder.Length; j++)
 			{
 				// Rivals are numbered 1 to max in rotating order; e.g. max 9, random 3 gives
 				// 4,5,6,7,8,9,1,2,3.
-				newArray[j] = (short)(random % max +1);
+				rivalOrder[j] = (short)(random % max +1);
 				random++;
 			}
 			// An extra step on top of the max steps in the loop, so each round shifts the order by
@@ -218,10 +218,10 @@ public class InhouseCreateUser
 					{
 					case 0:
 						scheduleContainer.leagueMatch[j].RedSideIdx	= 0;
-						scheduleContainer.leagueMatch[j].BlueSideIdx = newArray[0];
+						scheduleContainer.leagueMatch[j].BlueSideIdx = rivalOrder[0];
 						break;
 					case 1:
-						scheduleContainer.leagueMatch[j].RedSideIdx	= newArray[0];
+						scheduleContainer.leagueMatch[j].RedSideIdx	= rivalOrder[0];
 						scheduleContainer.leagueMatch[j].BlueSideIdx = 0;
 						break;
 
@@ -229,30 +229,30 @@ public class InhouseCreateUser
 				}
 				else
 				{
-					scheduleContainer.leagueMatch[j].RedSideIdx	= newArray[j];
-					// Pairs entry j with entry j+midCal-1; e.g. 5 matches pair 1 with 5, 2 with 6,
-					// 3 with 7, 4 with 8.
-					scheduleContainer.leagueMatch[j].BlueSideIdx = newArray[j+(midCal-1)];
+					scheduleContainer.leagueMatch[j].RedSideIdx	= rivalOrder[j];
+					// Pairs entry j with entry j+matchesPerRound-1; e.g. 5 matches pair 1 with 5, 2
+					// with 6, 3 with 7, 4 with 8.
+					scheduleContainer.leagueMatch[j].BlueSideIdx = rivalOrder[j+(matchesPerRound-1)];
 				}
 			}
 
-			special.Add (scheduleContainer);
+			schedule.Add (scheduleContainer);
 		}
 
-		return special;
+		return schedule;
 	}
 
 
 
 	#region 상대팀 리그 생성.
 	/// <summary>
-	/// The S, A and B lists below are filled and never read; the clubs come from SetLeagueInAIClub.
+	/// The A, B and C lists below are filled and never read; the clubs come from SetLeagueInAIClub.
 	/// </summary>
 	List<AIClubContainer> AddClubData(short leagueNumber)
 	{
 		List<AIClubContainer>	newList	= new List<AIClubContainer>();
 
-		List<string> S_ClubList	= new List<string> ();
+		List<string> C_ClubList	= new List<string> ();
 		List<string> A_ClubList	= new List<string> ();
 		List<string> B_ClubList	= new List<string> ();
 
@@ -271,7 +271,7 @@ public class InhouseCreateUser
 
 		for(int i=0; i< DataMgr.Tables.LeagueInfoData["L"+leagueNumber.ToString()]["CCnt"]; i++)
 		{
-			S_ClubList.Add(i.ToString()+"C");
+			C_ClubList.Add(i.ToString()+"C");
 		}
 
 		
@@ -288,26 +288,26 @@ public class InhouseCreateUser
 
 
 
-	void SetLeagueInAIClub(ref List<AIClubContainer> lcc, string leagueType, string leagueGrade, short leagueNumber)
+	void SetLeagueInAIClub(ref List<AIClubContainer> lcc, string leagueType, string tier, short leagueNumber)
 	{
 		List<string> leagueList	= new List<string> ();
 		string key	= leagueType+leagueNumber.ToString ();
-		string key2	= leagueGrade+"Cnt";
+		string key2	= tier+"Cnt";
 
 		// Candidate club suffixes run from 1 to <tier>Cnt, e.g. "1A", "2A".
 		for(int i=1; i<DataMgr.Tables.LeagueInfoData[key][key2]+1; i++)
 		{
-			leagueList.Add(i.ToString ()+leagueGrade);
+			leagueList.Add(i.ToString ()+tier);
 		}
 		// Draws "<tier>" clubs without repeats; this needs that count to be no greater than
 		// <tier>Cnt.
-		for(int i=0; i< DataMgr.Tables.LeagueInfoData[key][leagueGrade]; i++)
+		for(int i=0; i< DataMgr.Tables.LeagueInfoData[key][tier]; i++)
 		{
 			
-			int str	= Random.Range(0, leagueList.Count);
+			int pick	= Random.Range(0, leagueList.Count);
 			// The AI club key is "1", the league number, "00" and the suffix, e.g. league 2 with
 			// "3A" gives "12003A".
-			string aiClubIdx	= "1"+leagueNumber.ToString()+"00"+leagueList[str];
+			string aiClubIdx	= "1"+leagueNumber.ToString()+"00"+leagueList[pick];
 			
 			AIClubContainer newClub	= new AIClubContainer();
 			newClub.ClubAIID			= aiClubIdx;
@@ -325,7 +325,7 @@ public class InhouseCreateUser
 			CreatePlayer(ref newClub.playerStorage, aiClubIdx, "Sup", leagueNumber);
 
 			// Removed after use so the same club is never drawn twice in one league.
-			leagueList.RemoveAt(str);
+			leagueList.RemoveAt(pick);
 			
 			
 			newClub.startingMemberListIdxs = new short[5];

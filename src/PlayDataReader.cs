@@ -44,7 +44,7 @@ public class PlayDataReader : AdvanceNativeManager
         // The user's match length always goes to entry 0, matching the loop in Begin that starts
         // AI rounds at 1.
         Singleton<AppMgr>.Instance.Account.TodayMatchData () [0].battleTime = jn ["matchDuration"].AsInt;
-        // Teams must be parsed before participants so UserTeamSlot is set and the teams list
+        // Teams must be parsed before participants so UserTeamId is set and the teams list
         // exists.
         TeamsInfoParse (jn ["teams"]);
         ParticipantStats (jn ["participants"]);
@@ -83,9 +83,9 @@ public class PlayDataReader : AdvanceNativeManager
         // Red side index 0 makes the user team id 100, otherwise 200, matching the teamId values
         // in the data.
         if (Singleton<AppMgr>.Instance.Account.CurrentLeagueTodaySchedule ().leagueMatch [0].RedSideIdx == 0) {
-            GamePlayer.Instance.GameDataMgr.UserTeamSlot = 100;
+            GamePlayer.Instance.GameDataMgr.UserTeamId = 100;
         } else
-            GamePlayer.Instance.GameDataMgr.UserTeamSlot = 200;
+            GamePlayer.Instance.GameDataMgr.UserTeamId = 200;
         GamePlayer.Instance.GameData.teams = new System.Collections.Generic.List<TeamContainer> ();
 		
         for (int i = 0; i < j.Count; i++) {
@@ -94,7 +94,7 @@ public class PlayDataReader : AdvanceNativeManager
 			
             GamePlayer.Instance.GameData.teams [i].winner = j [i] ["winner"].AsBool;
 			
-            if (j [i] ["teamId"].AsInt == GamePlayer.Instance.GameDataMgr.UserTeamSlot) {
+            if (j [i] ["teamId"].AsInt == GamePlayer.Instance.GameDataMgr.UserTeamId) {
                 Singleton<AppMgr>.Instance.Account.CurrentLeagueStat ().CurrentSeasonDragon += j [i] ["dragonKills"].AsShort;
 				
                 Singleton<AppMgr>.Instance.Account.CurrentLeagueStat ().CurrentSeasonBaron += j [i] ["baronKills"].AsShort;
@@ -145,9 +145,9 @@ public class PlayDataReader : AdvanceNativeManager
     /// Participant ids 1 to 5 (team 100) return tag 0, ids above 5 return tag 1, as team 100 is
     /// index 0 in AITeamInfoParse; the tag also indexes killCount and goldCount.
     /// </summary>
-    int CheckTeam (int slot)
+    int CheckTeam (int participantId)
     {
-        if (slot > 5)
+        if (participantId > 5)
             return 1;
 
         return 0;
@@ -164,8 +164,8 @@ public class PlayDataReader : AdvanceNativeManager
         Singleton<AppMgr>.Instance.Account.TodayMatchData () [rndIdx].killCount [1] = 0;
         int mvpUnit = 0;
         int mvpTeam = 0;
-        short mvLeft = 0;
-        short mvRight = 0;
+        short leftKills = 0;
+        short rightKills = 0;
         float mvpCheck = 0f;
         for (int i = 0; i < j.Count; i++) {
             int teamIdx = 0;
@@ -188,9 +188,9 @@ public class PlayDataReader : AdvanceNativeManager
             Singleton<AppMgr>.Instance.Account.CurrentLeagueEnemyClub (teamIdx).playerStorage [slot].CurrentSeasonStat.seasonAssist += j [i] ["stats"] ["assists"].AsShort;
 
             if (teamTag == 0)
-                mvLeft += j [i] ["stats"] ["kills"].AsShort;
+                leftKills += j [i] ["stats"] ["kills"].AsShort;
             else
-                mvRight += j [i] ["stats"] ["kills"].AsShort;
+                rightKills += j [i] ["stats"] ["kills"].AsShort;
 
             Singleton<AppMgr>.Instance.Account.CurrentLeagueEnemyClub (teamIdx).CurSeasonStat.CurrentSeasonKills += j [i] ["stats"] ["kills"].AsShort;
             Singleton<AppMgr>.Instance.Account.CurrentLeagueEnemyClub (teamIdx).CurSeasonStat.CurrentSeasonDeaths += j [i] ["stats"] ["deaths"].AsShort;
@@ -211,8 +211,8 @@ public class PlayDataReader : AdvanceNativeManager
         
         // Team kill totals are written only after the loop; the zeroing at the start leaves them
         // zero if there are no participants.
-        Singleton<AppMgr>.Instance.Account.TodayMatchData () [rndIdx].killCount [0] = mvLeft;
-        Singleton<AppMgr>.Instance.Account.TodayMatchData () [rndIdx].killCount [1] = mvRight;
+        Singleton<AppMgr>.Instance.Account.TodayMatchData () [rndIdx].killCount [0] = leftKills;
+        Singleton<AppMgr>.Instance.Account.TodayMatchData () [rndIdx].killCount [1] = rightKills;
         Singleton<AppMgr>.Instance.Account.CurrentLeagueEnemyClub (mvpTeam).playerStorage [mvpUnit].CurrentSeasonStat.seasonMVP++;
         
     }
@@ -250,7 +250,7 @@ public class PlayDataReader : AdvanceNativeManager
             GamePlayer.Instance.GameData.participants [i].stats.largestMultiKill = j [i] ["stats"] ["largestMultiKill"].AsLong;
             GamePlayer.Instance.GameData.participants [i].stats.winner = j [i] ["stats"] ["winner"].AsBool;
             GamePlayer.Instance.GameData.participants [i].stats.goldEarned = j [i] ["stats"] ["goldEarned"].AsLong;
-            if (GamePlayer.Instance.GameData.participants [i].teamId == GamePlayer.Instance.GameDataMgr.UserTeamSlot)
+            if (GamePlayer.Instance.GameData.participants [i].teamId == GamePlayer.Instance.GameDataMgr.UserTeamId)
                 Singleton<AppMgr>.Instance.Account.CurrentLeagueStat ().CurrentSeasonGoldErn += j [i] ["stats"] ["goldEarned"].AsInt;
 
 

@@ -390,8 +390,7 @@ public class UIManager : MonoBehaviour
 	public void MenuBtnEvents(string menuState)
 	{
 		SoundManager.Instance.PlayBtnSound();
-		int mState=int.Parse(menuState);
-		SetUIState((DataType.UIState) mState);
+		SetUIState((DataType.UIState) int.Parse(menuState));
 	}
 
 	#endregion

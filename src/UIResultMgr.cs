@@ -105,7 +105,7 @@ public class UIResultMgr : GameUIBase {
         long goldHighStat = 0;
         long dmgHighStat = 0;
         for (int i = 0; i < GamePlayer.Instance.GameData.participants.Count; i++) {
-            if (GamePlayer.Instance.GameData.participants[i].teamId == GamePlayer.Instance.GameDataMgr.UserTeamSlot) {
+            if (GamePlayer.Instance.GameData.participants[i].teamId == GamePlayer.Instance.GameDataMgr.UserTeamId) {
                 if (goldHighStat < GamePlayer.Instance.GameData.participants[i].stats.goldEarned) {
                     goldHighStat = GamePlayer.Instance.GameData.participants[i].stats.goldEarned;
                 }
@@ -115,7 +115,7 @@ public class UIResultMgr : GameUIBase {
             }
         }
         for (int i = 0; i < GamePlayer.Instance.GameData.participants.Count; i++) {
-            if (GamePlayer.Instance.GameData.participants[i].teamId == GamePlayer.Instance.GameDataMgr.UserTeamSlot) {
+            if (GamePlayer.Instance.GameData.participants[i].teamId == GamePlayer.Instance.GameDataMgr.UserTeamId) {
                 int playerSlot = GamePlayer.Instance.GameDataMgr.ParticipantSlot[i];
                 // playerSlot % 5 turns a 0-9 starting slot into a 0-4 position within the team.
                 goldBarGraphData[playerSlot].SetComponent(playerSlot % 5,
@@ -214,7 +214,7 @@ public class UIResultMgr : GameUIBase {
         for (int i = 0; i < GamePlayer.Instance.GameData.participants.Count; i++)
         {
             // 우리 선수인가?
-            if (GamePlayer.Instance.GameData.participants[i].teamId == GamePlayer.Instance.GameDataMgr.UserTeamSlot)
+            if (GamePlayer.Instance.GameData.participants[i].teamId == GamePlayer.Instance.GameDataMgr.UserTeamId)
             {
                 // The participant's 1-based id is mapped to its starting slot to find the stored
                 // player.
