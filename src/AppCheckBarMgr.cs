@@ -123,7 +123,7 @@ public class AppCheckBarMgr : AdvanceManager
                 appInfo.Add(tempPerLines[0], tempPerLines[1]);
             }
 
-            StartCoroutine(mUnityPatchSystem.DownloadFromCache(1, GetURLPath((patchState.TABLE)),
+            StartCoroutine(mUnityPatchSystem.DownloadFromCache((int)patchState.TABLE, GetURLPath(patchState.TABLE),
              //패치 version을 인트로 한눈에보고 올림.
             int.Parse(appInfo["TableVer"])));
             loadTextProgress.text = "5" + UnityEngine.Random.Range(0, 10).ToString() + "%";
@@ -177,7 +177,7 @@ public class AppCheckBarMgr : AdvanceManager
     private void TableDone(AssetBundle ab)
     {
         Singleton<AppMgr>.Instance.BundleMgr.SetBundleAtAsset(ab, "Table");
-        StartCoroutine(mUnityPatchSystem.DownloadFromCache(2, GetURLPath(patchState.LAN),
+        StartCoroutine(mUnityPatchSystem.DownloadFromCache((int)patchState.LAN, GetURLPath(patchState.LAN),
                 int.Parse(appInfo["LanVer"])));
         loadTextProgress.text = "6" + UnityEngine.Random.Range(0, 10).ToString() + "%";
     }
@@ -191,7 +191,7 @@ public class AppCheckBarMgr : AdvanceManager
         loadTextProgress.text = "7" + UnityEngine.Random.Range(0, 10).ToString() + "%";
 
 
-        StartCoroutine(mUnityPatchSystem.DownloadFromCache(5, GetURLPath(patchState.Atlas),
+        StartCoroutine(mUnityPatchSystem.DownloadFromCache((int)patchState.Atlas, GetURLPath(patchState.Atlas),
                 int.Parse(appInfo["AtlasVer"])));
         
 
@@ -207,7 +207,7 @@ public class AppCheckBarMgr : AdvanceManager
 
         loadTextProgress.text = "8" + UnityEngine.Random.Range(0, 10).ToString() + "%";
 
-        StartCoroutine(mUnityPatchSystem.DownloadFromCache(7, GetURLPath(patchState.PDat),
+        StartCoroutine(mUnityPatchSystem.DownloadFromCache((int)patchState.PDat, GetURLPath(patchState.PDat),
                 int.Parse(appInfo["PVer"])));
 
     }

@@ -172,10 +172,10 @@ public class GameDataMgr : AdvanceNativeManager
     public int TeamCheck(int val)
     {
         if (val == 100)
-            return 0;
+            return DataType.TeamType.RED;
         else if(val > 5)
-            return 1;
+            return DataType.TeamType.BLUE;
 
-        return 0;
+        return DataType.TeamType.RED;
     }
 }

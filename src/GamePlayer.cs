@@ -73,13 +73,13 @@ public class GamePlayer : MonoBehaviour
             mgrCnt++;
         }
 
-        SetSideName(0, "RED SIDE");
-        SetSideName(1, "BLUE SIDE");
+        SetSideName(DataType.TeamType.RED, "RED SIDE");
+        SetSideName(DataType.TeamType.BLUE, "BLUE SIDE");
         
-        SetTeamName(0, GameDataMgr.TeamData[0].teamName);
-        SetUserName(0, GameDataMgr.TeamData[0].PlayerNickName);
-        SetTeamName(1, GameDataMgr.TeamData[1].teamName);
-        SetUserName(1, GameDataMgr.TeamData[1].PlayerNickName);
+        SetTeamName(DataType.TeamType.RED, GameDataMgr.TeamData[DataType.TeamType.RED].teamName);
+        SetUserName(DataType.TeamType.RED, GameDataMgr.TeamData[DataType.TeamType.RED].PlayerNickName);
+        SetTeamName(DataType.TeamType.BLUE, GameDataMgr.TeamData[DataType.TeamType.BLUE].teamName);
+        SetUserName(DataType.TeamType.BLUE, GameDataMgr.TeamData[DataType.TeamType.BLUE].PlayerNickName);
 
         InGameUIMgr.OptionDataMgr.SetBasicData(0, TimelineMgr.GetPlaySpeed());
 
@@ -144,7 +144,7 @@ public class GamePlayer : MonoBehaviour
             SimulaterMgr.MovePlayerPin(killerId, pc);
         switch (teamSlot)
         {
-            case 0:
+            case DataType.TeamType.RED:
                 // id - 1 is the index into ParticipantSlot, which gives the player's card.
                 if (killerId != 0)
                     InGameUIMgr.SideDataMgr.RedPlayerKill(killerId - 1);
@@ -158,7 +158,7 @@ public class GamePlayer : MonoBehaviour
                     }
                 
                 break;
-            case 1:
+            case DataType.TeamType.BLUE:
                 if (killerId != 0)
                     InGameUIMgr.SideDataMgr.BluePlayerKill(killerId - 1);
                 InGameUIMgr.SideDataMgr.RedPlayerDeath(victimId - 1);
@@ -192,10 +192,10 @@ public class GamePlayer : MonoBehaviour
 
         switch (teamSlot)
         {
-            case 0:
+            case DataType.TeamType.RED:
                 InGameUIMgr.SideDataMgr.RedPlayerUpdate(participantId, cs, gold, lv);
                 break;
-            case 1:
+            case DataType.TeamType.BLUE:
                 InGameUIMgr.SideDataMgr.BluePlayerUpdate(participantId, cs, gold, lv);
                 break;
         }
@@ -221,10 +221,10 @@ public class GamePlayer : MonoBehaviour
         SimulaterMgr.MovePin(pc, 2);
         switch (teamSlot)
         {
-            case 0:
+            case DataType.TeamType.RED:
                 InGameUIMgr.SideDataMgr.RedTeamKillDragon();
                 break;
-            case 1:
+            case DataType.TeamType.BLUE:
                 InGameUIMgr.SideDataMgr.BlueTeamKillDragon();
                 break;
         }
@@ -249,10 +249,10 @@ public class GamePlayer : MonoBehaviour
         SimulaterMgr.MovePin(pc, 3);
         switch (teamSlot)
         {
-            case 0:
+            case DataType.TeamType.RED:
                 InGameUIMgr.SideDataMgr.RedTeamKillBaron();
                 break;
-            case 1:
+            case DataType.TeamType.BLUE:
                 InGameUIMgr.SideDataMgr.BlueTeamKillBaron();
                 break;
         }

@@ -216,11 +216,11 @@ public class InhouseCreateUser
 
 					switch(side)
 					{
-					case 0:
+					case DataType.TeamType.RED:
 						scheduleContainer.leagueMatch[j].RedSideIdx	= 0;
 						scheduleContainer.leagueMatch[j].BlueSideIdx = rivalOrder[0];
 						break;
-					case 1:
+					case DataType.TeamType.BLUE:
 						scheduleContainer.leagueMatch[j].RedSideIdx	= rivalOrder[0];
 						scheduleContainer.leagueMatch[j].BlueSideIdx = 0;
 						break;

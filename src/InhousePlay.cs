@@ -62,12 +62,12 @@ public class InhousePlay
 		                                         ref tmpRedAIKeyPlayer);
 		
 		short winIdx = 0, loseIdx = 0;
-		short leagueTypeWin = 0;
+		short winSide = 0;
 		int leagueKeyPlayer = 0;
 		// RunRound returning true means the red side won.
 		if(Singleton<AppMgr>.Instance.RoundMgr.RunRound(matchRound, canLeagueWinDice, tmpRedAIKeyPlayer, tmpBlueAIKeyPlayer))
 		{
-			leagueTypeWin = 0;
+			winSide = DataType.TeamType.RED;
 			winIdx = RedAIClubIdx;
 			loseIdx = BlueAIClubIdx;
 			leagueKeyPlayer	= tmpRedAIKeyPlayer;
@@ -75,7 +75,7 @@ public class InhousePlay
 		
 		else
 		{
-			leagueTypeWin = 1;
+			winSide = DataType.TeamType.BLUE;
 			winIdx = BlueAIClubIdx;
 			loseIdx = RedAIClubIdx;
 			leagueKeyPlayer	= tmpBlueAIKeyPlayer;
@@ -88,7 +88,7 @@ public class InhousePlay
 		
 		Singleton<AppMgr>.Instance.Account.CurrentLeagueEnemyClub(loseIdx).CurSeasonStat.CurrentSeasonLose++;
 		
-		Singleton<AppMgr>.Instance.Account.TodayMatchData()[matchRound].WhosWinIdx = leagueTypeWin;
+		Singleton<AppMgr>.Instance.Account.TodayMatchData()[matchRound].WhosWinIdx = winSide;
 		
 		
 	}
@@ -164,8 +164,8 @@ public class InhousePlay
 			short ass3	= (short)(statCard.RoleVal3*0.15f);
 			short ass4	= (short)(statCard.RoleVal4*0.2f);
 			
-			int currentPoint = (int)(myCS+myPositioning+myReactionVelocity+myMental);
-			int assistPoint = (int)(ass1+ass2+ass3+ass4);
+			int currentPoint = myCS+myPositioning+myReactionVelocity+myMental;
+			int assistPoint = ass1+ass2+ass3+ass4;
 			
 			
 			

@@ -60,7 +60,7 @@ public class LeagueGradeMsgMgr : AdvanceManager
         int leagueGrade = 1;
         // Only types 0 to 2 read the account, so type 3 keeps leagueGrade at 1 and always shows
         // the "L1" league name.
-        if (type < 3)
+        if (type < LeagueMsgType.SEASON_START)
         {
             leagueGrade = Singleton<AppMgr>.Instance.Account.CurrentLeague().LeagueGrade;
             // Season rank 0 turns on the rank-one label and the reward gold.
@@ -98,7 +98,7 @@ public class LeagueGradeMsgMgr : AdvanceManager
                 subMsg = "your team's stay to the";
                 subColor = stayColor;
                 break;
-            case 3:
+            case LeagueMsgType.SEASON_START:
                 subMsg = "your team assigned the";
                 subColor = stayColor;
                 break;

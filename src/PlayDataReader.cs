@@ -148,9 +148,9 @@ public class PlayDataReader : AdvanceNativeManager
     int CheckTeam (int participantId)
     {
         if (participantId > 5)
-            return 1;
+            return DataType.TeamType.BLUE;
 
-        return 0;
+        return DataType.TeamType.RED;
     }
 
     void AIParticipantStats (int rndIdx, JSONNode j)

@@ -230,13 +230,13 @@ public class SimulaterMgr : AdvanceManager
         // string adds no offset.
         switch (teamType)
         {
-            case 0:
+            case DataType.TeamType.RED:
                 {
                     redTeamBuildings[index].gameObject.SetActive(false);
                 }
                 break;
 
-            case 1:
+            case DataType.TeamType.BLUE:
                 {
                     blueTeamBuildings[index].gameObject.SetActive(false);
                 }

@@ -18,7 +18,7 @@ public class UIMatchResultComponent : MonoBehaviour
 		mScoreLabel.text = redScore.ToString() + " - " +  blueScore.ToString();
 
 		// 0 means red won. Any other value is treated as a blue win.
-		if(whosWin == 0)
+		if(whosWin == DataType.TeamType.RED)
 		{
 			mRedWinIcon.spriteName = "w";
 			mBlueWinIcon.spriteName = "l";

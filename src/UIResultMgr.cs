@@ -165,7 +165,7 @@ public class UIResultMgr : GameUIBase {
         // 우리팀 홈인가?
         if (AppMgr.Instance.Account.CurrentLeagueTodaySchedule().leagueMatch[0].RedSideIdx == 0) {
             switch (GamePlayer.Instance.GameDataMgr.TeamCheck(mvpSlot)) {
-                case 0:     // 우리팀 MVP
+                case DataType.TeamType.RED:     // 우리팀 MVP
                     // participantId is 1-based while ParticipantSlot is 0-based, hence mvpSlot -
                     // 1.
                     AppMgr.Instance.Account.GetPlayerFromStartingSlot(GamePlayer.Instance.GameDataMgr.ParticipantSlot[mvpSlot - 1]).CurrentSeasonStat.seasonMVP += 1;
@@ -174,7 +174,7 @@ public class UIResultMgr : GameUIBase {
                     // league's reward row.
                     AppMgr.Instance.Account.CurrentClub().Gold += DataMgr.Tables.LeagueRwdInfoData["L"+AppMgr.Instance.Account.CurrentLeague().LeagueGrade]["MvpGold"];
                     break;
-                case 1:     // 상대팀 MVP
+                case DataType.TeamType.BLUE:     // 상대팀 MVP
                     AppMgr.Instance.Account.TodayMatchClub().playerStorage[GamePlayer.Instance.GameDataMgr.ParticipantSlot[mvpSlot - 1]].CurrentSeasonStat.seasonMVP += 1;
                     AppMgr.Instance.Account.TodayMatchClub().CurSeasonStat.CurrentSeasonMvp += 1;
                     break;
@@ -182,11 +182,11 @@ public class UIResultMgr : GameUIBase {
         }
         else {
             switch (GamePlayer.Instance.GameDataMgr.TeamCheck(mvpSlot)) {
-                case 0:     // 우리팀 MVP
+                case DataType.TeamType.RED:     // 상대팀 MVP
                     AppMgr.Instance.Account.TodayMatchClub().playerStorage[GamePlayer.Instance.GameDataMgr.ParticipantSlot[mvpSlot - 1]].CurrentSeasonStat.seasonMVP += 1;
                     AppMgr.Instance.Account.TodayMatchClub().CurSeasonStat.CurrentSeasonMvp += 1;
                     break;
-                case 1:     // 상대팀 MVP
+                case DataType.TeamType.BLUE:     // 우리팀 MVP
                     AppMgr.Instance.Account.GetPlayerFromStartingSlot(GamePlayer.Instance.GameDataMgr.ParticipantSlot[mvpSlot - 1]).CurrentSeasonStat.seasonMVP += 1;
                     AppMgr.Instance.Account.CurrentLeagueStat().CurrentSeasonMvp += 1;
                     AppMgr.Instance.Account.CurrentClub().Gold += DataMgr.Tables.LeagueRwdInfoData["L" + AppMgr.Instance.Account.CurrentLeague().LeagueGrade]["MvpGold"];

@@ -63,7 +63,7 @@ public class UIRoundObjectComponent : MonoBehaviour
         }
 
         //팀 로고 .
-        int mySide = Singleton<AppMgr>.Instance.Account.MyMatchHistoryFromRound(roundIdx).RedSideIdx == 0 ? 0 : 1;
+        int mySide = Singleton<AppMgr>.Instance.Account.MyMatchHistoryFromRound(roundIdx).RedSideIdx == 0 ? DataType.TeamType.RED : DataType.TeamType.BLUE;
         int myScore = Singleton<AppMgr>.Instance.Account.MyMatchHistoryFromRound(roundIdx).killCount[mySide];
         int enemyScore = Singleton<AppMgr>.Instance.Account.MyMatchHistoryFromRound(roundIdx).killCount[1 - mySide];
         // The round's enemy slot is 1-based while CurrentLeagueEnemyClub takes a 0-based slot, so
