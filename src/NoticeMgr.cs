@@ -77,8 +77,8 @@ public class NoticeMgr : AdvanceManager
     }
 
     /// <summary>
-    /// Dictionary.Add throws on a duplicate key, so each key may be added only once per manager
-    /// lifetime.
+    /// Dictionary.Add throws on a duplicate key, so each key may be added only once per download;
+    /// NotiDownloaded clears the dictionary first.
     /// </summary>
     public void AddToDic(string key, string val)
     {

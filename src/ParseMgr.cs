@@ -315,16 +315,12 @@ public class ParseMgr : AdvanceNativeManager
 
     public int GetTodayMatchAIClubEnterprise() 
     {
-        int retVal = 0;
-        retVal = int.Parse(DataMgr.Tables.AIClubData[Singleton<AppMgr>.Instance.Account.TodayMatchClub().ClubAIID]["Ev"]);
-        return retVal;
+        return int.Parse(DataMgr.Tables.AIClubData[Singleton<AppMgr>.Instance.Account.TodayMatchClub().ClubAIID]["Ev"]);
     }
 
     public int GetAIClubEnterprise(int enemySlot)
     {
-        int retVal = 0;
-        retVal = int.Parse(DataMgr.Tables.AIClubData[Singleton<AppMgr>.Instance.Account.CurrentLeagueEnemyClub(enemySlot).ClubAIID]["Ev"]);
-        return retVal;
+        return int.Parse(DataMgr.Tables.AIClubData[Singleton<AppMgr>.Instance.Account.CurrentLeagueEnemyClub(enemySlot).ClubAIID]["Ev"]);
     }
 
 
