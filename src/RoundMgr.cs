@@ -23,24 +23,24 @@ public class RoundMgr : AdvanceNativeManager
 
 
     //round run
-    public bool RunRound(int rndIdx, int val, int keyAPlayer, int keyBPlayer)
+    public bool RunRound(int rndIdx, int winPercent, int winKeyPlayer, int loseKeyPlayer)
     {
         bool isWin = false;
         int rndVal = CustomUtility.CustomMath.RandomPercent(100);
 
-        // Win if a roll from RandomPercent(100) is below val, so val acts as the win percentage.
-        if (rndVal < val)
+        // Win if a roll from RandomPercent(100) is below winPercent.
+        if (rndVal < winPercent)
         {
             isWin = true;
             roundName[rndIdx] = "1win_";
-            keyPlayerSlotNum = keyAPlayer;
+            keyPlayerSlotNum = winKeyPlayer;
             if (rndIdx == 0) thisRoundWin = true; // the user's match; the AI matches follow it
         }
         else
         {
             isWin = false;
             roundName[rndIdx] = "1lose_";
-            keyPlayerSlotNum = keyBPlayer;
+            keyPlayerSlotNum = loseKeyPlayer;
             if (rndIdx == 0) thisRoundWin = false;
         }
 

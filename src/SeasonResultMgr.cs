@@ -84,7 +84,7 @@ public class SeasonResultMgr : AdvanceManager
     }
 
     /// <summary>
-    /// Picks which league-change effect to show: 0 for the top three below grade 10, 1 for the
+    /// Picks which league-change effect to show: 0 for the top two below grade 10, 1 for the
     /// bottom three above grade 1, and 2 otherwise or when the grade is already at that edge.
     /// </summary>
     private void UpgradeLeague()
@@ -126,99 +126,99 @@ public class SeasonResultMgr : AdvanceManager
     /// </summary>
     private string GetGradeFromLeagueResult()
     {
-        int grade = 0;
+        int score = 0;
 
         // Ranks 0 to 2 give 3 points and ranks 3 and 4 give 1; the "<= 2" and "< 5" bounds are
         // zero-based.
         if (Singleton<AppMgr>.Instance.Account.CurrentLeagueStat().CurrentSeasonRank <= 2)
         {
-            grade += 3;
+            score += 3;
         }
         else if (Singleton<AppMgr>.Instance.Account.CurrentLeagueStat().CurrentSeasonRank < 5)
         {
-            grade++;
+            score++;
         }
 
         // Thresholds are strict, so exactly 45 MVPs falls into the +3 tier.
         if (Singleton<AppMgr>.Instance.Account.CurrentLeagueStat().CurrentSeasonMvp > 45)
         {
-            grade += 5;
+            score += 5;
         }
         else if (Singleton<AppMgr>.Instance.Account.CurrentLeagueStat().CurrentSeasonMvp > 35)
         {
-            grade += 3;
+            score += 3;
         }
         else if (Singleton<AppMgr>.Instance.Account.CurrentLeagueStat().CurrentSeasonMvp > 20)
         {
-            grade++;
+            score++;
         }
 
 
         if (Singleton<AppMgr>.Instance.Parse.GetWinPoints(Singleton<AppMgr>.Instance.Account.CurrentLeagueStat().CurrentSeasonWin) > 200)
         {
-            grade += 10;
+            score += 10;
         }
         else if (Singleton<AppMgr>.Instance.Parse.GetWinPoints(Singleton<AppMgr>.Instance.Account.CurrentLeagueStat().CurrentSeasonWin) > 180)
         {
-            grade += 8;
+            score += 8;
         }
         else if (Singleton<AppMgr>.Instance.Parse.GetWinPoints(Singleton<AppMgr>.Instance.Account.CurrentLeagueStat().CurrentSeasonWin) > 150)
         {
-            grade += 6;
+            score += 6;
         }
         else if (Singleton<AppMgr>.Instance.Parse.GetWinPoints(Singleton<AppMgr>.Instance.Account.CurrentLeagueStat().CurrentSeasonWin) > 100)
         {
-            grade += 4;
+            score += 4;
         }
         else
         {
-            grade += 2;
+            score += 2;
         }
 
         string result = string.Empty;
 
         // The highest total is 3 + 5 + 10 = 18, so SSS needs the top tier in all three scores.
-        if (grade == 18)
+        if (score == 18)
         {
             result = "SSS";
         }
-        else if (grade >= 16)
+        else if (score >= 16)
         {
             result = "SS";
         }
-        else if (grade >= 15)
+        else if (score >= 15)
         {
             result = "S";
         }
-        else if (grade >= 14)
+        else if (score >= 14)
         {
             result = "A";
         }
-        else if (grade >= 13)
+        else if (score >= 13)
         {
             result = "B";
         }
-        else if (grade >= 12)
+        else if (score >= 12)
         {
             result = "C";
         }
-        else if (grade >= 11)
+        else if (score >= 11)
         {
             result = "D";
         }
-        else if (grade >= 10)
+        else if (score >= 10)
         {
             result = "E";
         }
-        else if (grade >= 9)
+        else if (score >= 9)
         {
             result = "F";
         }
-        else if (grade >= 8)
+        else if (score >= 8)
         {
             result = "FF";
         }
-        else if (grade <= 7)
+        else if (score <= 7)
         {
             result = "FFF";
         }

@@ -76,21 +76,20 @@ public class SelectClubWindowMgr : AdvanceManager
         int seq = 0;
 
         // The early break assumes the table is enumerated in ascending key order.
-        foreach (System.Collections.Generic.KeyValuePair<int, System.Collections.Generic.Dictionary<string, string>> table in DataMgr.Tables.ClubBasicData)
+        foreach (System.Collections.Generic.KeyValuePair<int, System.Collections.Generic.Dictionary<string, string>> club in DataMgr.Tables.ClubBasicData)
         {
-            if (table.Key < leaguemax)
+            if (club.Key < leaguemax)
             {
-                seq = table.Key - leaguekey;
+                seq = club.Key - leaguekey;
 
                 if (seq >= 0)
                 {
-                    SelectClubComponents.Refresh(leaguekey, seq, table.Key);
+                    SelectClubComponents.Refresh(leaguekey, seq, club.Key);
                 }
             }
             else
             {
-                // On the first key past the range, the slots from the last offset onward are
-                // hidden.
+                // On the first key past the range, the slots after the last offset are hidden.
                 SelectClubComponents.NonActiveNonSprite(seq);
                 break;
             }

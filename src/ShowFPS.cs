@@ -31,8 +31,7 @@ public  class ShowFPS : MonoBehaviour {
         if (timeleft <= 0.0)
         {
             float fps = accum / frames;
-            string format = System.String.Format("{0:F2} FPS", fps);
-            mFPStextComponent.text = format;
+            mFPStextComponent.text = System.String.Format("{0:F2} FPS", fps);
             if (fps < 10)
             {
                 mFPStextComponent.material.color = Color.red;

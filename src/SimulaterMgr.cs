@@ -130,10 +130,9 @@ public class SimulaterMgr : AdvanceManager
     public void DestroyBuildGraphic(int teamType, int buildType, string lane, string turretType)
     {
         int index = buildType;
-        string type = lane;
         int intType = -1;
 
-        switch (type)
+        switch (lane)
         {
             case "TOP_LANE":
                 {
@@ -180,10 +179,9 @@ public class SimulaterMgr : AdvanceManager
         // Example: an outer turret on the mid lane gives 0 + 4 + 10 = 14.
         if (buildType == 0)
         {
-            type = turretType;
             intType = -1;
 
-            switch (type)
+            switch (turretType)
             {
                 case "OUTER_TURRET":
                     {
@@ -208,7 +206,7 @@ public class SimulaterMgr : AdvanceManager
             {
                 case 0:
                     {
-                        index += BUILD_TOPLT;
+                        index += 10;
                     }
                     break;
 
@@ -248,16 +246,16 @@ public class SimulaterMgr : AdvanceManager
     /// The ID is used directly as a child index, where index 0 is the parent itself. A pin is shown
     /// the first time it moves.
     /// </summary>
-    public void MovePlayerPin(int partificationID, PositionContainer pc)
+    public void MovePlayerPin(int participantId, PositionContainer pc)
     {
-        if (!playerPin[partificationID].gameObject.activeInHierarchy)
-            playerPin[partificationID].gameObject.SetActive(true);
+        if (!playerPin[participantId].gameObject.activeInHierarchy)
+            playerPin[participantId].gameObject.SetActive(true);
 
-        playerPin[partificationID].localPosition = new UnityEngine.Vector3(TransportingX(pc.x), 0f, TransportingY(pc.y));
+        playerPin[participantId].localPosition = new UnityEngine.Vector3(TransportingX(pc.x), 0f, TransportingY(pc.y));
     }
 
-    public void DeadPlayerPine(int partificationId)
+    public void DeadPlayerPine(int participantId)
     {
-        playerPin[partificationId].gameObject.SetActive(false);
+        playerPin[participantId].gameObject.SetActive(false);
     }
 }
