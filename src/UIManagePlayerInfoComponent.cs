@@ -46,15 +46,15 @@ public class UIManagePlayerInfoComponent : MonoBehaviour {
 		nickLabel.text = Singleton<AppMgr>.Instance.Account.CurrentPlayerInStorage(playerSlot).Nickname;
 		//kda
 		float kdaCal = 0;
-		int killVal = Singleton<AppMgr>.Instance.Account.GetPlayerCurSeasonHistoryFromSlot(playerSlot).seasonKill + Singleton<AppMgr>.Instance.Account.GetPlayerCurSeasonHistoryFromSlot(playerSlot).seasonAssist;
+		int killAssistVal = Singleton<AppMgr>.Instance.Account.GetPlayerCurSeasonHistoryFromSlot(playerSlot).seasonKill + Singleton<AppMgr>.Instance.Account.GetPlayerCurSeasonHistoryFromSlot(playerSlot).seasonAssist;
 		int deathVal = Singleton<AppMgr>.Instance.Account.GetPlayerCurSeasonHistoryFromSlot(playerSlot).seasonDeath;
 		// With no deaths, KDA falls back to kills plus assists, e.g. 6 and 4 give "10.00". With 4
 		// deaths the same gives "2.50".
 		if(deathVal == 0){
-			kdaCal = killVal;
+			kdaCal = killAssistVal;
 		}
 		else{
-			kdaCal = (float)killVal / deathVal;
+			kdaCal = (float)killAssistVal / deathVal;
 		}
 		kdaLabel.text = string.Format("{0:F2}", kdaCal);
 

@@ -171,17 +171,17 @@ public class UIManagePlayerPanel : MonoBehaviour
 			// Five categories each add 1 to 3 stars, so the total runs from 5 to 15.
 			int starCount = 0;
 			
-			// Win Rate
+			// Games played
 			int totalGame = Singleton<AppMgr>.Instance.Account.GetPlayerFromStorage(selectTmpIdx).CurrentSeasonStat.win + Singleton<AppMgr>.Instance.Account.GetPlayerFromStorage(selectTmpIdx).CurrentSeasonStat.lose;
 			// This is the share of the league's total games the player has played, not wins over
 			// games.
-			float winRate = ((float)totalGame/(float)DataMgr.Tables.LeagueInfoData["L" + Singleton<AppMgr>.Instance.Account.CurrentClub().curLeague.LeagueGrade.ToString()]["TotalGame"]);
+			float playedRate = ((float)totalGame/(float)DataMgr.Tables.LeagueInfoData["L" + Singleton<AppMgr>.Instance.Account.CurrentClub().curLeague.LeagueGrade.ToString()]["TotalGame"]);
 			
-			if(winRate > 0.8f)
+			if(playedRate > 0.8f)
 			{
 				starCount = 3;
 			}
-			else if(winRate > 0.6f)
+			else if(playedRate > 0.6f)
 			{
 				starCount = 2;
 			}
@@ -337,7 +337,7 @@ public class UIManagePlayerPanel : MonoBehaviour
 
 	void PlayerWarpUpdate(GameObject go, int wrapIndex, int realIndex)
 	{
-		int setIdx = Mathf.Abs((int)realIndex);
+		int setIdx = Mathf.Abs(realIndex);
 		
 		if(setIdx < Singleton<AppMgr>.Instance.Account.CurrentClub().playerStorage.Count)
 		{

@@ -90,16 +90,16 @@ public class UIManageTacticPanel : MonoBehaviour
 	
 	void ShowStartSelectStat()
 	{
-		PlayerContainer tmpPlayer2 = Singleton<AppMgr>.Instance.CardParse.GetCardStat(Singleton<AppMgr>.Instance.Account.GetPlayerFromStartingSlot(currentStartIdx).idx.ToString(),
+		PlayerContainer startPlayer = Singleton<AppMgr>.Instance.CardParse.GetCardStat(Singleton<AppMgr>.Instance.Account.GetPlayerFromStartingSlot(currentStartIdx).idx.ToString(),
 		                                                                              Singleton<AppMgr>.Instance.Account.GetPlayerFromStartingSlot(currentStartIdx).level,
 		                                                                              Singleton<AppMgr>.Instance.Account.GetPlayerFromStartingSlot(currentStartIdx).grade);
 		
-		rightPhysicalStatus[0].SetComponent(tmpPlayer2.CSValue);
-		rightPhysicalStatus[1].SetComponent(tmpPlayer2.PositioningValue);
-		rightPhysicalStatus[2].SetComponent(tmpPlayer2.ReactionVelocityValue);
-		rightPhysicalStatus[3].SetComponent(tmpPlayer2.MentalValue);
-		rightPhysicalStatus[4].SetComponent(tmpPlayer2.HealthValue);
-		rightPhysicalStatus[5].SetComponent(tmpPlayer2.PopValue);
+		rightPhysicalStatus[0].SetComponent(startPlayer.CSValue);
+		rightPhysicalStatus[1].SetComponent(startPlayer.PositioningValue);
+		rightPhysicalStatus[2].SetComponent(startPlayer.ReactionVelocityValue);
+		rightPhysicalStatus[3].SetComponent(startPlayer.MentalValue);
+		rightPhysicalStatus[4].SetComponent(startPlayer.HealthValue);
+		rightPhysicalStatus[5].SetComponent(startPlayer.PopValue);
 
 		rightRoleStatus[0].SetComponent(DataMgr.Tables.LanPartData[Singleton<AppMgr>.Instance.Account.CurrentPlayerInStarting(currentStartIdx).Role][0],
 			Singleton<AppMgr>.Instance.Account.CurrentPlayerInStarting(currentStartIdx).RoleVal1);
@@ -115,13 +115,13 @@ public class UIManageTacticPanel : MonoBehaviour
 	{
 		// Role is 1-based, and Role - 1 is both the starting-list slot and the startingMembers
 		// index.
-		int Role = Singleton<AppMgr>.Instance.Account.CurrentPlayerInStorage(currentPlayerIdx).Role - 1;
+		int startSlot = Singleton<AppMgr>.Instance.Account.CurrentPlayerInStorage(currentPlayerIdx).Role - 1;
 		
 		// Nothing is rebuilt when the player already holds that slot.
-		if(Singleton<AppMgr>.Instance.Account.CurrentClub().startingMemberListIdxs[Role] != currentPlayerIdx)
+		if(Singleton<AppMgr>.Instance.Account.CurrentClub().startingMemberListIdxs[startSlot] != currentPlayerIdx)
 		{
-			Singleton<AppMgr>.Instance.Account.CurrentClub().startingMemberListIdxs[Role] = (Int16)currentPlayerIdx;
-			startingMembers[Role].SetComponent(Role);
+			Singleton<AppMgr>.Instance.Account.CurrentClub().startingMemberListIdxs[startSlot] = (Int16)currentPlayerIdx;
+			startingMembers[startSlot].SetComponent(startSlot);
 			// The list is rewrapped because PlayersWarpUpdate hides every starter, so the new
 			// starter disappears and the replaced one shows again.
 			playersWrap.SortBasedOnScrollMovement();
@@ -149,7 +149,7 @@ public class UIManageTacticPanel : MonoBehaviour
 	
 	void PlayersWarpUpdate(GameObject go, int wrapIndex, int realIndex)
 	{
-		int setIdx = Mathf.Abs((int)realIndex);
+		int setIdx = Mathf.Abs(realIndex);
 		
 		for(int i = 0 ; i < Singleton<AppMgr>.Instance.Account.CurrentClub().startingMemberListIdxs.Length ; i++)
 		{

@@ -25,9 +25,7 @@ public class UIPickPlayerListComponent : MonoBehaviour {
 
 		clubLabel.text = Singleton<AppMgr>.Instance.Parse.GetClubNameFromidx(DataMgr.Tables.PlayerCardData[playerIdx].ClubIdx);
 
-		float totalVal = Singleton<AppMgr>.Instance.CardParse.GetPlayerInnateAbility(playerIdx);
-		// The innate ability float is printed with default formatting.
-		totalLabel.text = totalVal.ToString();
+		totalLabel.text = Singleton<AppMgr>.Instance.CardParse.GetPlayerInnateAbility(playerIdx).ToString();
 	}
 
 

@@ -25,10 +25,9 @@ public class UIPickReadyComponent : MonoBehaviour
 		posLabels[roleIdx].gameObject.SetActive(true);
 		posLabels[roleIdx].text = Singleton<AppMgr>.Instance.Parse.GetPlayerRoleNameFromIdx(playerIdx, false);
 		
-		// playerIdx is already a string, so these lookups use the same key as above.
-		yearLabel.text = DataMgr.Tables.PlayerCardData[playerIdx.ToString()].CardYear.ToString();
-		nickLabel.text = DataMgr.Tables.PlayerCardData[playerIdx.ToString()].Nickname.ToString();
-		totalLabel.text = Singleton<AppMgr>.Instance.CardParse.GetPlayerInnateAbility(playerIdx.ToString()).ToString();
+		yearLabel.text = DataMgr.Tables.PlayerCardData[playerIdx].CardYear.ToString();
+		nickLabel.text = DataMgr.Tables.PlayerCardData[playerIdx].Nickname.ToString();
+		totalLabel.text = Singleton<AppMgr>.Instance.CardParse.GetPlayerInnateAbility(playerIdx).ToString();
 
 		if (isAnimActive)
 		{

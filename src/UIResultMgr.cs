@@ -117,7 +117,7 @@ public class UIResultMgr : GameUIBase {
         for (int i = 0; i < GamePlayer.Instance.GameData.participants.Count; i++) {
             if (GamePlayer.Instance.GameData.participants[i].teamId == GamePlayer.Instance.GameDataMgr.UserTeamId) {
                 int playerSlot = GamePlayer.Instance.GameDataMgr.ParticipantSlot[i];
-                // playerSlot % 5 turns a 0-9 starting slot into a 0-4 position within the team.
+                // playerSlot is already a 0-4 position within the team, so % 5 leaves it as it is.
                 goldBarGraphData[playerSlot].SetComponent(playerSlot % 5,
                    AppMgr.Instance.Parse.GetFaceTypeFromStartingSlot(playerSlot),
                    (float)GamePlayer.Instance.GameData.participants[i].stats.goldEarned / (float)goldHighStat,
@@ -148,10 +148,10 @@ public class UIResultMgr : GameUIBase {
             death = GamePlayer.Instance.GameData.participants[i].stats.deaths;
             assist = GamePlayer.Instance.GameData.participants[i].stats.assists;
             killAssist = kill + assist;
-            float tmp = killAssist/death;
-            if (kda < tmp) {
+            float participantKda = killAssist/death;
+            if (kda < participantKda) {
                 mvpSlot = GamePlayer.Instance.GameData.participants[i].participantId;
-                kda = tmp;
+                kda = participantKda;
                 mvpKillVal = GamePlayer.Instance.GameData.participants[i].stats.kills;
                 mvpAssistVal = GamePlayer.Instance.GameData.participants[i].stats.assists;
                 mvpDeathVal = GamePlayer.Instance.GameData.participants[i].stats.deaths;

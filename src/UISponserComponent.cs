@@ -18,22 +18,22 @@ public class UISponserComponent : MonoBehaviour
 
         groupClubSprite.spriteName = "SPON" + sponserIdx.ToString();
         int lvBonus = int.Parse(DataMgr.Tables.SponserData[sponserIdx]["LvBonus"]);
-        int needVal = 0;
+        int baseVal = 0;
 
         switch (DataMgr.Tables.SponserData[sponserIdx]["Type"])
         {
             case "1":
-                needVal = int.Parse(DataMgr.Tables.SponserData[sponserIdx]["Profit"]);
+                baseVal = int.Parse(DataMgr.Tables.SponserData[sponserIdx]["Profit"]);
                 break;
             case "2":
-                needVal = int.Parse(DataMgr.Tables.SponserData[sponserIdx]["Win"]);
+                baseVal = int.Parse(DataMgr.Tables.SponserData[sponserIdx]["Win"]);
                 break;
             case "3":
-                needVal = int.Parse(DataMgr.Tables.SponserData[sponserIdx]["Champion"]);
+                baseVal = int.Parse(DataMgr.Tables.SponserData[sponserIdx]["Champion"]);
                 break;
 
         }
-        int realVal = needVal + lvBonus * Singleton<AppMgr>.Instance.Account.CurrentClub().sponserLv[sponserIdx];
+        int realVal = baseVal + lvBonus * Singleton<AppMgr>.Instance.Account.CurrentClub().sponserLv[sponserIdx];
         
         switch (DataMgr.Tables.SponserData[sponserIdx]["Type"])
         {

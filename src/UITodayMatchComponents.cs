@@ -27,15 +27,15 @@ public class UITodayMatchComponents : MonoBehaviour
     public void ShowTodayMatch()
     {
         short redClubMentality = 0;
-        short redClubStabSkill = 0;
+        short redClubReaction = 0;
         short redClubCSSkill = 0;
-        short redClubTechnique = 0;
+        short redClubPositioning = 0;
         short redClubHealth = 0;
 
         short blueClubMentality = 0;
-        short blueClubStabSkill = 0;
+        short blueClubReaction = 0;
         short blueClubCSSkill = 0;
-        short blueClubTechnique = 0;
+        short blueClubPositioning = 0;
         short blueClubHealth = 0;
 
         matchLabel.text = "1st Match";
@@ -57,9 +57,9 @@ public class UITodayMatchComponents : MonoBehaviour
                     PlayerContainer tempRes = Singleton<AppMgr>.Instance.CardParse.GetCardStat(Singleton<AppMgr>.Instance.Account.GetPlayerFromStartingSlot(k).idx, Singleton<AppMgr>.Instance.Account.GetPlayerFromStartingSlot(k).level, Singleton<AppMgr>.Instance.Account.GetPlayerFromStartingSlot(k).grade);
 
                     redClubMentality += tempRes.MentalValue;
-                    redClubStabSkill += tempRes.ReactionVelocityValue;
+                    redClubReaction += tempRes.ReactionVelocityValue;
                     redClubCSSkill += tempRes.CSValue;
-                    redClubTechnique += tempRes.PositioningValue;
+                    redClubPositioning += tempRes.PositioningValue;
                     redClubHealth += tempRes.HealthValue;
                 }
                 //블루
@@ -67,9 +67,9 @@ public class UITodayMatchComponents : MonoBehaviour
                     {
                         PlayerContainer tempRes = Singleton<AppMgr>.Instance.CardParse.GetCardStat(Singleton<AppMgr>.Instance.Account.TodayMatchClub().playerStorage[k].idx, Singleton<AppMgr>.Instance.Account.TodayMatchClub().playerStorage[k].level, Singleton<AppMgr>.Instance.Account.TodayMatchClub().playerStorage[k].grade);
                             blueClubMentality+= tempRes.MentalValue;
-                            blueClubStabSkill += tempRes.ReactionVelocityValue;
+                            blueClubReaction += tempRes.ReactionVelocityValue;
                             blueClubCSSkill +=tempRes.CSValue;
-                            blueClubTechnique += tempRes.PositioningValue;
+                            blueClubPositioning += tempRes.PositioningValue;
                             blueClubHealth += tempRes.HealthValue;
                     }
 
@@ -84,9 +84,9 @@ public class UITodayMatchComponents : MonoBehaviour
                     {
                         PlayerContainer tempRes = Singleton<AppMgr>.Instance.CardParse.GetCardStat(Singleton<AppMgr>.Instance.Account.TodayMatchClub().playerStorage[k].idx, Singleton<AppMgr>.Instance.Account.TodayMatchClub().playerStorage[k].level, Singleton<AppMgr>.Instance.Account.TodayMatchClub().playerStorage[k].grade);
                         redClubMentality += tempRes.MentalValue;
-                        redClubStabSkill += tempRes.ReactionVelocityValue;
+                        redClubReaction += tempRes.ReactionVelocityValue;
                         redClubCSSkill += tempRes.CSValue;
-                        redClubTechnique += tempRes.PositioningValue;
+                        redClubPositioning += tempRes.PositioningValue;
                         redClubHealth += tempRes.HealthValue;
  
                     }
@@ -95,9 +95,9 @@ public class UITodayMatchComponents : MonoBehaviour
                 {
                     PlayerContainer tempRes = Singleton<AppMgr>.Instance.CardParse.GetCardStat(Singleton<AppMgr>.Instance.Account.GetPlayerFromStartingSlot(k).idx, Singleton<AppMgr>.Instance.Account.GetPlayerFromStartingSlot(k).level, Singleton<AppMgr>.Instance.Account.GetPlayerFromStartingSlot(k).grade);
                     blueClubMentality += tempRes.MentalValue;
-                    blueClubStabSkill += tempRes.ReactionVelocityValue;
+                    blueClubReaction += tempRes.ReactionVelocityValue;
                     blueClubCSSkill += tempRes.CSValue;
-                    blueClubTechnique += tempRes.PositioningValue;
+                    blueClubPositioning += tempRes.PositioningValue;
                     blueClubHealth += tempRes.HealthValue;
                 }
         }
@@ -106,15 +106,15 @@ public class UITodayMatchComponents : MonoBehaviour
         blueVals.Clear();
 
         redVals.Add(redClubCSSkill);
-        redVals.Add(redClubStabSkill);
+        redVals.Add(redClubReaction);
         redVals.Add(redClubMentality);
-        redVals.Add(redClubTechnique);
+        redVals.Add(redClubPositioning);
         redVals.Add(redClubHealth);
         
         blueVals.Add(blueClubCSSkill);
-        blueVals.Add(blueClubStabSkill);
+        blueVals.Add(blueClubReaction);
         blueVals.Add(blueClubMentality);
-        blueVals.Add(blueClubTechnique);
+        blueVals.Add(blueClubPositioning);
         blueVals.Add(blueClubHealth);
 
 

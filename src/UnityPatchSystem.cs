@@ -9,7 +9,7 @@ public class UnityPatchSystem {
     public delegate void DownLoadFail(int type, string errorMessage);
     public event DownLoadFail CacheFailEvent;
 
-    public delegate void DownLoadWWWSuccess(int type, WWW tmp);
+    public delegate void DownLoadWWWSuccess(int type, WWW www);
     public event DownLoadWWWSuccess WWWSuccessEvent;
 
     public delegate void DownLoadWWWFail(int type, string errorMessage);
