@@ -80,7 +80,7 @@ public class DataMgr
         Tables.LanPartData = TableGenerator.GetShortKeyToShortStingPair(Singleton<AppMgr>.Instance.BundleMgr.GetLanTableFromBundle(LAN_ROLEPART_PATH));
 
         // Both roster tables add into the same PlayerCardData. An id present in both makes Add
-        // throw, which stops this method, so later tables stay unloaded.
+        // throw, which stops this method and leaves the rest of NonPlayerRt unloaded.
         GetClubPlayerData(Singleton<AppMgr>.Instance.BundleMgr.GetTableFromBundle(ROASTERBASIC_PATH));
         GetNonPlayerData(Singleton<AppMgr>.Instance.BundleMgr.GetTableFromBundle(NONPLAYERRT_PATH));
     }

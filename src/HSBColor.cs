@@ -80,8 +80,8 @@ public struct HSBColor
             ret.h = 0;
         }
 
-        ret.h *= 360f / 129600f;
-        ret.s = (dif / max) * 1f;
+        ret.h *= 1f / 360f;
+        ret.s = dif / max;
         ret.b = max;
 
         return ret;
