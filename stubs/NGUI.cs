@@ -1,7 +1,6 @@
 // Stand-in for the NGUI UI library (global namespace): widgets, grid, wrap content, toggles, tweens and the inventory example's item classes.
 using System;
 using System.Collections.Generic;
-using System.Linq;
 using UnityEngine;
 
 public class UIWidget : MonoBehaviour

@@ -81,7 +81,6 @@ namespace UnityEngine
 
     public class TextAsset : Object
     {
-        public TextAsset() { }
         public TextAsset(string text) { this.text = text; }
         public string text { get; private set; }
         public override string ToString() { return text; }

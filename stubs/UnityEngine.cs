@@ -56,11 +56,7 @@ namespace UnityEngine
         internal bool mActive = true, mKeep, mAsset;
         readonly Transform mTransform;
 
-        public GameObject() : this("New Game Object") { }
-        public GameObject(string name, params Type[] components) : this(name, false)
-        {
-            foreach (Type t in components) AddComponent(t);
-        }
+        public GameObject(string name) : this(name, false) { }
         internal GameObject(string name, bool asset)
         {
             this.name = name;
@@ -120,7 +116,6 @@ namespace UnityEngine
         public T GetComponent<T>() { return mGo.GetComponent<T>(); }
         public Component GetComponent(Type t) { return mGo.GetComponent(t); }
         public T[] GetComponentsInChildren<T>() { return mGo.GetComponentsInChildren<T>(false); }
-        public T[] GetComponentsInChildren<T>(bool includeInactive) { return mGo.GetComponentsInChildren<T>(includeInactive); }
     }
 
     public class Transform : Component, IEnumerable
