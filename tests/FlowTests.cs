@@ -1,4 +1,4 @@
-// Jobs 1-5 and 16: boot and patch, new user, club choice, tutorial packs, home and season start, save and log back in.
+// Boot and patch, new user, club choice, tutorial packs, home and season start, save and log back in.
 using System;
 using System.IO;
 using System.Linq;

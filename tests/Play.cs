@@ -1,7 +1,6 @@
 // Drives the game as the example does: its scenes and frames, the real data folder, typed taps.
 using System;
 using System.IO;
-using UnityEngine;
 using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]

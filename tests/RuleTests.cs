@@ -1,4 +1,4 @@
-// The rules under the jobs: an account set up through the game, then the rule called and its result checked.
+// The game's rules: an account set up through the game, then the rule called and its result checked.
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -185,8 +185,8 @@ public class RuleTests
             due[TimeMgr.TIME_STAMINACHARGE] = set;
             Play.Do("frames 1");
             Assert.Equal(k[2], Play.Club.Stamina);
-            if (k[2] > k[0]) Assert.InRange((due[0] - DateTime.UtcNow).TotalMinutes, 7.9, 8);
-            else Assert.Equal(set, due[0]);
+            if (k[2] > k[0]) Assert.InRange((due[TimeMgr.TIME_STAMINACHARGE] - DateTime.UtcNow).TotalMinutes, 7.9, 8);
+            else Assert.Equal(set, due[TimeMgr.TIME_STAMINACHARGE]);
         }
     }
 

@@ -1,4 +1,4 @@
-// Jobs 6-10: a league match, league screen and player ranks, schedule board, management, player info popup.
+// A league match, league screen and player ranks, schedule board, management, player info popup.
 using System;
 using System.Collections.Generic;
 using System.IO;
