@@ -2,8 +2,8 @@ using UnityEngine;
 using System.Collections.Generic;
 
 /// <summary>
-/// Opens card packs of one type at a time. mCardType is the pack type (0 is the tutorial pack, 1 to 5
-/// the other decks) and indexes both the club's Decks counts and the deck tables.
+/// Opens card packs of one type at a time. mCardType is the pack type (0 is the tutorial pack, 1 to
+/// 5 the other decks) and indexes both the club's Decks counts and the deck tables.
 /// </summary>
 public class CardOpenMgr : AdvanceManager
 {
