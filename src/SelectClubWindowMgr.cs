@@ -89,13 +89,11 @@ public class SelectClubWindowMgr : AdvanceManager
             }
             else
             {
-                // On the first key past the range, the slots after the last offset are hidden.
-                SelectClubComponents.NonActiveNonSprite(seq);
                 break;
             }
         }
-        // The last league in the table has no key past its range, so its leftover slots are
-        // hidden here.
+        // Hides the slots after the last offset, whether the loop stopped at the first key past
+        // the range or, for the last league in the table, ran out of keys.
         SelectClubComponents.NonActiveNonSprite(seq);
 
         SelectClubComponents.IconGrids.repositionNow = true;
