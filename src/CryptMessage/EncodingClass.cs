@@ -15,11 +15,6 @@ namespace CryptMessage
             {
                 oEncoding = Encoding.UTF8;
             }
-            string normalizedText = text.Trim().Replace(" ", "+");
-            if (normalizedText.Length % 4 > 0)
-            {
-                normalizedText = normalizedText.PadRight(normalizedText.Length + 4 - normalizedText.Length % 4, '=');
-            }
             return System.Convert.ToBase64String(oEncoding.GetBytes(text));
         }
 
