@@ -117,8 +117,7 @@ public class UIResultMgr : GameUIBase {
         for (int i = 0; i < GamePlayer.Instance.GameData.participants.Count; i++) {
             if (GamePlayer.Instance.GameData.participants[i].teamId == GamePlayer.Instance.GameDataMgr.UserTeamId) {
                 int playerSlot = GamePlayer.Instance.GameDataMgr.ParticipantSlot[i];
-                // playerSlot is already a 0-4 position within the team, so % 5 leaves it as it is.
-                goldBarGraphData[playerSlot].SetComponent(playerSlot % 5,
+                goldBarGraphData[playerSlot].SetComponent(playerSlot,
                    AppMgr.Instance.Parse.GetFaceTypeFromStartingSlot(playerSlot),
                    (float)GamePlayer.Instance.GameData.participants[i].stats.goldEarned / (float)goldHighStat,
                    GamePlayer.Instance.GameData.participants[i].stats.goldEarned.ToString());
