@@ -9,11 +9,6 @@ public class FlowTests
 {
     static AppMgr App { get { return Singleton<AppMgr>.Instance; } }
 
-    static void Has(string shown, params string[] lines)
-    {
-        foreach (string line in lines) Assert.Contains(line, shown);
-    }
-
     [Fact]
     public void BootPatchesToLoginAndMissingBundleFails()
     {
@@ -103,9 +98,9 @@ public class FlowTests
         Assert.All(league.LeagueSchedule, r => Assert.Equal(0, Math.Min(r.leagueMatch[0].RedSideIdx, r.leagueMatch[0].BlueSideIdx)));
         Assert.Equal(teams + 1, league.RankArray.Length);
 
-        Has(Play.Do("show"), "UITodayMatchComponents.leagueTypeLabel: Amateur League", "UITodayMatchComponents.roundLabel: 1 ROUND",
+        Play.Has(Play.Do("show"), "UITodayMatchComponents.leagueTypeLabel: Amateur League", "UITodayMatchComponents.roundLabel: 1 ROUND",
             ".NickLabel: " + Play.Account.TodayMatchClub().ClubAIName, ".nick: " + Play.Account.CurrentPlayerInStorage(0).Nickname);
-        Has(Play.Do("tap TopBtnMgr.PushBtns 1", "show"), "UILastGameReportComponent.roundLabel: ROUND0");
+        Play.Has(Play.Do("tap TopBtnMgr.PushBtns 1", "show"), "UILastGameReportComponent.roundLabel: ROUND0");
 
         // Today's sides show their places in the table: the rival first, the user third.
         AIClubContainer rival = Play.Account.TodayMatchClub();
@@ -114,7 +109,7 @@ public class FlowTests
         Play.Account.CurrentLeagueStat().CurrentSeasonWin = 1;
         string sides = Play.Do("tap UIManager.MenuBtnEvents 5", "frames 2", "show UITodayMatchSideComponent");
         int user = sides.Contains("[0].NickLabel: Alice") ? 0 : 1;
-        Has(sides, "[" + user + "].SideRankLabel: 3", "[" + (1 - user) + "].SideRankLabel: 1");
+        Play.Has(sides, "[" + user + "].SideRankLabel: 3", "[" + (1 - user) + "].SideRankLabel: 1");
     }
 
     [Fact]
@@ -132,7 +127,7 @@ public class FlowTests
         Assert.Equal(DataType.UIState.Home, App.UIState);
         Assert.Equal(udid, Play.Account.UserData.UDID);
         Assert.Equal(rival, Play.Account.TodayMatchClub().ClubAIID);
-        Has(shown, "TopUserInfoMgr.mNicknameLabel: Alice", "TopUserInfoMgr.mGoldLabel: 1,234");
+        Play.Has(shown, "TopUserInfoMgr.mNicknameLabel: Alice", "TopUserInfoMgr.mGoldLabel: 1,234");
         Assert.DoesNotContain("NoticeMgr.", shown);
     }
 }

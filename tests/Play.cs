@@ -49,6 +49,12 @@ public static class Play
         return shown;
     }
 
+    // Each line must stand in what a command showed.
+    public static void Has(string shown, params string[] lines)
+    {
+        foreach (string line in lines) Assert.Contains(line, shown);
+    }
+
     public static AccountMgr Account { get { return Singleton<AppMgr>.Instance.Account; } }
     public static PlayerClubContainer Club { get { return Account.CurrentClub(); } }
 

@@ -22,11 +22,6 @@ public class ScreenTests
         return Values(shown, field).SelectMany(v => v.Split(" - ")).Sum(int.Parse);
     }
 
-    static void Has(string shown, params string[] lines)
-    {
-        foreach (string line in lines) Assert.Contains(line, shown);
-    }
-
     static string Nick(int slot) { return Play.Account.CurrentPlayerInStorage(slot).Nickname; }
 
     [Fact]
@@ -37,7 +32,7 @@ public class ScreenTests
         Play.UserBlue();
         // A far stronger rival: the user loses, and the record's winner, team 200, is the user's blue side.
         rival.playerStorage.ForEach(p => p.level = 40);
-        Has(Play.Do("tap PlayMgr.PlayRound", "frames 60", "show GameUITopComponents"), "[0].teamUserNameLabel: " + rival.ClubAIName,
+        Play.Has(Play.Do("tap PlayMgr.PlayRound", "frames 60", "show GameUITopComponents"), "[0].teamUserNameLabel: " + rival.ClubAIName,
             "[1].teamNameLabel: " + App.Parse.GetClubNameFromidx(100), "[1].teamUserNameLabel: Alice");
         Assert.Equal(19, Play.Club.Stamina);
         string json = File.ReadAllText(Path.Combine(Play.Data, "PDat_And.ab", App.RoundMgr.RoundName() + ".json"));
@@ -95,7 +90,7 @@ public class ScreenTests
         Assert.All(starters, p => Assert.Equal(1, p.CurrentSeasonStat.win + p.CurrentSeasonStat.lose));
         Assert.Equal(n[3], starters.Concat(rival.playerStorage).Sum(p => p.CurrentSeasonStat.seasonKill));
 
-        Has(Play.Do("tap UIResultMgr.ReturnToMenu", "frames 5", "show"), "UILastGameReportComponent.roundLabel: ROUND1", "UILastGameReportComponent.goldLabel: +" + club.LastGold);
+        Play.Has(Play.Do("tap UIResultMgr.ReturnToMenu", "frames 5", "show"), "UILastGameReportComponent.roundLabel: ROUND1", "UILastGameReportComponent.goldLabel: +" + club.LastGold);
         Assert.Equal(DataType.UIState.Home_Overview, App.UIState);
 
         club.curLeague.LeagueGrade = 6;
@@ -173,7 +168,7 @@ public class ScreenTests
         p.CurrentSeasonStat = new PlayerSeasonDataContainer { win = 3, seasonKill = 10, seasonDeath = 1, seasonAssist = 2, seasonMVP = 3, seasonRateAverage = 5 };
         string view = Play.Do("tap UIManagePlayerPanel.ViewPlayer 3", "tap UIManagePlayerPanel.ContractPlayer", "show UIManagePlayerPanel");
         string deposit = "$" + p.Deposit.ToString("D3");
-        Has(view, "selectNickNameLabel: " + Nick(3), "selectKillLabel: 10", "selectExpireDayLabel: Contract Player", "conSReportRateLabel: S", "conFinalDepositLabel: " + deposit);
+        Play.Has(view, "selectNickNameLabel: " + Nick(3), "selectKillLabel: 10", "selectExpireDayLabel: Contract Player", "conSReportRateLabel: S", "conFinalDepositLabel: " + deposit);
         PlayerContainer card = Play.Account.CurrentPlayerInStorage(3);
         Assert.Equal(new[] { card.CSValue, card.PositioningValue, card.ReactionVelocityValue, card.MentalValue, card.HealthValue, card.PopValue }.Select(v => v.ToString()),
             Values(view, @"conPhyLabels\[\d\]"));
@@ -204,7 +199,7 @@ public class ScreenTests
         string shown = Play.Do("tap UIManager.MenuBtnEvents 9", "frames 2", "tap UIManagePlayerPanel.ViewPlayer 2", "tap UIManagePlayerPanel.PopMorePlayer",
             "frames 2", "show PlayerInfoMgr", "show UIPlayerInfoHistoryComponent");
         PlayerContainer card = Play.Account.CurrentPlayerInStorage(2);
-        Has(shown, "nickLabel: " + card.Nickname, "nameLabel: " + card.Fullname, "birthLabel: " + card.Birth, "countryLabel: " + card.Country, "levelLabel: 1",
+        Play.Has(shown, "nickLabel: " + card.Nickname, "nameLabel: " + card.Fullname, "birthLabel: " + card.Birth, "countryLabel: " + card.Country, "levelLabel: 1",
             "idxLabel: 0", "leagueLabel: " + DataMgr.Tables.LanNameData["L2"], "killLabel: 7", "deathLabel: 3", "assistLabel: 9", "mvpLabel: 4", "depositLabel: 550");
         Assert.Empty(Values(Play.Do("tap UIManagePlayerPanel.ViewPlayer 1", "tap UIManagePlayerPanel.PopMorePlayer", "show UIPlayerInfoHistoryComponent"), "killLabel"));
     }
